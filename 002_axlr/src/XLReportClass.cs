@@ -1,0 +1,52 @@
+namespace axlr {
+    using System.Runtime.InteropServices;
+    
+    
+    /// <summary>
+    /// COM coclass wrapper: each extern member is dispatched to the registered component by its
+    /// DispId, so a DispId must match the component's type library or the call reaches the wrong
+    /// member.
+    /// </summary>
+    [ComImport]
+    [ClassInterfaceAttribute(ClassInterfaceType.None)]
+    [GuidAttribute("F529FC47-5919-11D5-A9D5-000347075DEC")]
+    [ComSourceInterfacesAttribute("axlr.IXLReportEvents\0\0")]
+    [TypeLibTypeAttribute(TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FControl)]
+    public class XLReportClass : IXLReport, XLReport, IXLReportEvents_Event {
+        
+        /// <summary>
+        /// Omitting Datasets passes a missing VARIANT rather than null.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [DispIdAttribute(1)]
+        public virtual extern void Report([In][Optional][MarshalAs(UnmanagedType.Struct)] object Datasets);
+        
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [DispIdAttribute(2)]
+        public virtual extern void Edit();
+        
+        /// <summary>
+        /// DispId -552 is the standard OLE about-box dispatch id, so hosts can call it without
+        /// knowing this interface.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [DispIdAttribute(-552)]
+        public virtual extern void AboutBox();
+        
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [DispIdAttribute(16)]
+        public virtual extern void ReportTo([In][MarshalAs(UnmanagedType.BStr)] string WorkbookName, [In][Optional][MarshalAs(UnmanagedType.Struct)] object Datasets);
+        
+        /// <summary>
+        /// Every argument is optional and marshalled as a VARIANT, so any may be omitted
+        /// independently.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [DispIdAttribute(21)]
+        public virtual extern void Report2([In][Optional][MarshalAs(UnmanagedType.Struct)] object Workbook, [In][Optional][MarshalAs(UnmanagedType.Struct)] object Datasets, [In][Optional][MarshalAs(UnmanagedType.Struct)] object ExcelApp);
+        
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [DispIdAttribute(23)]
+        public virtual extern void Report3([In][MarshalAs(UnmanagedType.Struct)] object OLEObject);
+    }
+}

@@ -1,0 +1,417 @@
+namespace PelnoNia.Reports.Demo
+{
+	using System;
+	using System.Drawing;
+	using System.ComponentModel;
+	using System.Globalization;
+	using System.IO;
+	using System.Windows.Forms;
+	using System.Data;
+	using System.Data.OleDb;
+
+	public class ComplexReport1 : System.Windows.Forms.UserControl
+	{
+		private System.Windows.Forms.Panel panel1;
+		private System.Data.OleDb.OleDbConnection oleDbConnection;
+		private XLReport xlReport;
+        private System.ComponentModel.IContainer components;
+		private System.Data.DataSet dataSet;
+		private System.Data.DataTable customersTable;
+		private System.Data.DataTable ordersTable;
+        private System.Data.DataTable itemsTable;
+        private System.Data.DataColumn dataColumn1;
+        private System.Data.DataColumn dataColumn2;
+        private System.Data.DataColumn dataColumn3;
+        private System.Data.DataColumn dataColumn4;
+        private System.Data.OleDb.OleDbCommand ordersOleDbCommand;
+        private System.Data.OleDb.OleDbCommand customersOleDbCommand;
+        private System.Data.OleDb.OleDbCommand itemsOleDbCommand;
+		private XLRDatasource customersDatasource;
+        private XLRDatasource ordersDatasource;
+        private XLRDatasource itemsDatasource;
+        private System.Windows.Forms.ComboBox customerComboBox;
+        private System.Windows.Forms.Button reportButton;
+        private System.Windows.Forms.Button templateButton;
+		private System.Windows.Forms.DataGrid ordersDataGrid;
+        private System.Data.OleDb.OleDbDataAdapter itemsDataAdapter;
+		private System.Data.OleDb.OleDbDataAdapter ordersDataAdapter;
+		private System.Data.OleDb.OleDbDataAdapter customersDataAdapter;
+		private System.Windows.Forms.DataGrid itemsDataGrid;
+
+		public ComplexReport1()
+		{
+			// This call is required by the Windows.Forms Designer.
+			InitializeComponent();
+
+			// Keeps only the file name from the designer path and prefixes FormMain.Templates by
+			// plain concatenation, so that value must end with a path separator.
+			xlReport.Template = FormMain.Templates + Path.GetFileName(xlReport.Template);
+			// This must be set before the Fill calls, which open the connection themselves.
+			oleDbConnection.ConnectionString = FormMain.СonnectionString;
+
+			// EnforceConstraints is off, so the fill order is free, and orders or items without a
+			// loaded parent stay in the tables but are unreachable through the relations.
+			customersDataAdapter.Fill(dataSet,"Customers");
+			ordersDataAdapter.Fill(dataSet,"Orders");
+			itemsDataAdapter.Fill(dataSet,"Items");
+		}
+
+		/// <summary> 
+		/// Clean up any resources being used.
+		/// </summary>
+		protected override void Dispose( bool disposing )
+		{
+			if( disposing )
+			{
+				if (components != null)
+				{
+					components.Dispose();
+				}
+			}
+			base.Dispose( disposing );
+		}
+
+		#region Component Designer generated code
+		/// <summary> 
+		/// Required method for Designer support - do not modify 
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.components = new System.ComponentModel.Container();
+			this.panel1 = new System.Windows.Forms.Panel();
+			this.customerComboBox = new System.Windows.Forms.ComboBox();
+			this.dataSet = new System.Data.DataSet();
+			this.customersTable = new System.Data.DataTable();
+			this.dataColumn1 = new System.Data.DataColumn();
+			this.ordersTable = new System.Data.DataTable();
+			this.dataColumn2 = new System.Data.DataColumn();
+			this.dataColumn4 = new System.Data.DataColumn();
+			this.itemsTable = new System.Data.DataTable();
+			this.dataColumn3 = new System.Data.DataColumn();
+			this.reportButton = new System.Windows.Forms.Button();
+			this.templateButton = new System.Windows.Forms.Button();
+			this.customersOleDbCommand = new System.Data.OleDb.OleDbCommand();
+			this.oleDbConnection = new System.Data.OleDb.OleDbConnection();
+			this.ordersDataGrid = new System.Windows.Forms.DataGrid();
+			this.ordersOleDbCommand = new System.Data.OleDb.OleDbCommand();
+			this.xlReport = new XLReport(this.components);
+			this.customersDatasource = new PelnoNia.Reports.XLRDatasource();
+			this.customersDataAdapter = new System.Data.OleDb.OleDbDataAdapter();
+			this.ordersDatasource = new PelnoNia.Reports.XLRDatasource();
+			this.ordersDataAdapter = new System.Data.OleDb.OleDbDataAdapter();
+			this.itemsDatasource = new PelnoNia.Reports.XLRDatasource();
+			this.itemsDataAdapter = new System.Data.OleDb.OleDbDataAdapter();
+			this.itemsOleDbCommand = new System.Data.OleDb.OleDbCommand();
+			this.itemsDataGrid = new System.Windows.Forms.DataGrid();
+			this.panel1.SuspendLayout();
+			((System.ComponentModel.ISupportInitialize)(this.dataSet)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.customersTable)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.ordersTable)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.itemsTable)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.ordersDataGrid)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.itemsDataGrid)).BeginInit();
+			this.SuspendLayout();
+			// 
+			// panel1
+			// 
+			this.panel1.Controls.Add(this.customerComboBox);
+			this.panel1.Controls.Add(this.reportButton);
+			this.panel1.Controls.Add(this.templateButton);
+			this.panel1.Dock = System.Windows.Forms.DockStyle.Top;
+			this.panel1.Name = "panel1";
+			this.panel1.Size = new System.Drawing.Size(616, 40);
+			this.panel1.TabIndex = 6;
+			// 
+			// customerComboBox
+			// 
+			this.customerComboBox.BackColor = System.Drawing.SystemColors.Window;
+			this.customerComboBox.DataSource = this.dataSet;
+			this.customerComboBox.DisplayMember = "Customers.Company";
+			this.customerComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.customerComboBox.Location = new System.Drawing.Point(16, 8);
+			this.customerComboBox.Name = "customerComboBox";
+			this.customerComboBox.Size = new System.Drawing.Size(264, 21);
+			this.customerComboBox.TabIndex = 7;
+			this.customerComboBox.ValueMember = "Customers.CustNo";
+			// 
+			// dataSet
+			// 
+			this.dataSet.DataSetName = "NewDataSet";
+			this.dataSet.EnforceConstraints = false;
+			this.dataSet.Locale = new System.Globalization.CultureInfo("en-US");
+			this.dataSet.Relations.AddRange(new System.Data.DataRelation[] {
+																			   new System.Data.DataRelation("ordersRelation", "Customers", "Orders", new string[] {
+																																									 "CustNo"}, new string[] {
+																																																 "CustNo"}, false),
+																			   new System.Data.DataRelation("itemsRelation", "Orders", "Items", new string[] {
+																																				 "OrderNo"}, new string[] {
+																																											  "OrderNo"}, false)});
+			this.dataSet.Tables.AddRange(new System.Data.DataTable[] {
+																		 this.customersTable,
+																		 this.ordersTable,
+																		 this.itemsTable});
+			// 
+			// customersTable
+			// 
+			this.customersTable.Columns.AddRange(new System.Data.DataColumn[] {
+																				  this.dataColumn1});
+			this.customersTable.Constraints.AddRange(new System.Data.Constraint[] {
+																					  new System.Data.UniqueConstraint("Constraint1", new string[] {
+																																					   "CustNo"}, false)});
+			this.customersTable.TableName = "Customers";
+			// 
+			// dataColumn1
+			// 
+			this.dataColumn1.ColumnName = "CustNo";
+			this.dataColumn1.DataType = typeof(double);
+			// 
+			// ordersTable
+			// 
+			this.ordersTable.Columns.AddRange(new System.Data.DataColumn[] {
+																			   this.dataColumn2,
+																			   this.dataColumn4});
+			this.ordersTable.Constraints.AddRange(new System.Data.Constraint[] {
+																				   new System.Data.ForeignKeyConstraint("ordersRelation", "Customers", new string[] {
+																																										 "CustNo"}, new string[] {
+																																																	  "CustNo"}, System.Data.AcceptRejectRule.None, System.Data.Rule.Cascade, System.Data.Rule.Cascade),
+																				   new System.Data.UniqueConstraint("Constraint1", new string[] {
+																																					"OrderNo"}, false)});
+			this.ordersTable.TableName = "Orders";
+			// 
+			// dataColumn2
+			// 
+			this.dataColumn2.ColumnName = "CustNo";
+			this.dataColumn2.DataType = typeof(double);
+			// 
+			// dataColumn4
+			// 
+			this.dataColumn4.ColumnName = "OrderNo";
+			this.dataColumn4.DataType = typeof(double);
+			// 
+			// itemsTable
+			// 
+			this.itemsTable.Columns.AddRange(new System.Data.DataColumn[] {
+																			  this.dataColumn3});
+			this.itemsTable.Constraints.AddRange(new System.Data.Constraint[] {
+																				  new System.Data.ForeignKeyConstraint("itemsRelation", "Orders", new string[] {
+																																								   "OrderNo"}, new string[] {
+																																																"OrderNo"}, System.Data.AcceptRejectRule.None, System.Data.Rule.Cascade, System.Data.Rule.Cascade)});
+			this.itemsTable.TableName = "Items";
+			// 
+			// dataColumn3
+			// 
+			this.dataColumn3.ColumnName = "OrderNo";
+			this.dataColumn3.DataType = typeof(double);
+			// 
+			// reportButton
+			// 
+			this.reportButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.reportButton.Location = new System.Drawing.Point(384, 8);
+			this.reportButton.Name = "reportButton";
+			this.reportButton.TabIndex = 6;
+			this.reportButton.Text = "Report";
+			this.reportButton.Click += new System.EventHandler(this.reportButton_Click);
+			// 
+			// templateButton
+			// 
+			this.templateButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.templateButton.Location = new System.Drawing.Point(296, 8);
+			this.templateButton.Name = "templateButton";
+			this.templateButton.TabIndex = 5;
+			this.templateButton.Text = "Template";
+			this.templateButton.Click += new System.EventHandler(this.templateButton_Click);
+			// 
+			// customersOleDbCommand
+			// 
+			this.customersOleDbCommand.CommandText = "SELECT CustNo, Company FROM customer where CustNo between 3051 and 3155";
+			this.customersOleDbCommand.Connection = this.oleDbConnection;
+			// 
+			// oleDbConnection
+			// 
+			this.oleDbConnection.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;User ID=Admin;Data Source=..\\DB\\xlrDemo.mdb" +
+				";Mode=Share Deny None;Extended Properties=\"\";Jet OLEDB:System database=\"\";Jet " +
+				"OLEDB:Registry Path=\"\";Jet OLEDB:Database Password=\"\";Jet OLEDB:Engine Type=4;J" +
+				"et OLEDB:Database Locking Mode=0;Jet OLEDB:Global Partial Bulk Ops=2;Jet OLEDB:G" +
+				"lobal Bulk Transactions=1;Jet OLEDB:New Database Password=\"\";Jet OLEDB:Create Sys" +
+				"tem Database=False;Jet OLEDB:Encrypt Database=False;Jet OLEDB:Don\'t Copy Locale " +
+				"on Compact=False;Jet OLEDB:Compact Without Replica Repair=False;Jet OLEDB:SFP=Fa" +
+				"lse";
+			// 
+			// ordersDataGrid
+			// 
+			this.ordersDataGrid.BackgroundColor = System.Drawing.SystemColors.Control;
+			this.ordersDataGrid.BorderStyle = System.Windows.Forms.BorderStyle.None;
+			this.ordersDataGrid.CaptionBackColor = System.Drawing.SystemColors.Control;
+			this.ordersDataGrid.CaptionForeColor = System.Drawing.SystemColors.ActiveCaption;
+			this.ordersDataGrid.CaptionText = "Orders";
+			this.ordersDataGrid.DataMember = "Customers.ordersRelation";
+			this.ordersDataGrid.DataSource = this.dataSet;
+			this.ordersDataGrid.FlatMode = true;
+			this.ordersDataGrid.GridLineColor = System.Drawing.SystemColors.ControlDarkDark;
+			this.ordersDataGrid.HeaderBackColor = System.Drawing.SystemColors.ActiveCaption;
+			this.ordersDataGrid.HeaderForeColor = System.Drawing.SystemColors.ActiveCaptionText;
+			this.ordersDataGrid.Location = new System.Drawing.Point(24, 56);
+			this.ordersDataGrid.Name = "ordersDataGrid";
+			this.ordersDataGrid.ReadOnly = true;
+			this.ordersDataGrid.RowHeadersVisible = false;
+			this.ordersDataGrid.Size = new System.Drawing.Size(200, 168);
+			this.ordersDataGrid.TabIndex = 7;
+			// 
+			// ordersOleDbCommand
+			// 
+			this.ordersOleDbCommand.CommandText = "SELECT AmountPaid, CustNo, EmpNo, Freight, ItemsTotal, OrderNo, PaymentMethod, P" +
+				"O, SaleDate, ShipDate, ShipToAddr1, ShipToAddr2, ShipToCity, ShipToContact, Ship" +
+				"ToCountry, ShipToPhone, ShipToState, ShipToZip, ShipVIA, TaxRate, Terms FROM ord" +
+				"ers";
+			this.ordersOleDbCommand.Connection = this.oleDbConnection;
+			this.ordersOleDbCommand.Parameters.Add(new System.Data.OleDb.OleDbParameter("Param1", System.Data.OleDb.OleDbType.VarWChar, 5, System.Data.ParameterDirection.Input, false, ((System.Byte)(1)), ((System.Byte)(0)), "", System.Data.DataRowVersion.Current, "3"));
+			// 
+			// xlReport
+			// 
+			this.xlReport.Datasources.Add(this.customersDatasource);
+			this.xlReport.Datasources.Add(this.ordersDatasource);
+			this.xlReport.Datasources.Add(this.itemsDatasource);
+			this.xlReport.MultisheetSource = this.itemsDatasource;
+			this.xlReport.Template = "..\\Templates\\ComplexReport1.xls";
+			this.xlReport.BindingContext = this.BindingContext;
+			// 
+			// customersDatasource
+			// 
+			this.customersDatasource.Alias = "Customers";
+			this.customersDatasource.DataAdapter = this.customersDataAdapter;
+			this.customersDatasource.DataMember = "Customers";
+			this.customersDatasource.DataSource = this.dataSet;
+			this.customersDatasource.Enabled = true;
+			this.customersDatasource.Range = "CustomersRange";
+			// 
+			// customersDataAdapter
+			// 
+			this.customersDataAdapter.SelectCommand = this.customersOleDbCommand;
+			// 
+			// ordersDatasource
+			// 
+			this.ordersDatasource.Alias = "Orders";
+			this.ordersDatasource.DataAdapter = this.ordersDataAdapter;
+			this.ordersDatasource.DataMember = "Customers.ordersRelation";
+			this.ordersDatasource.DataSource = this.dataSet;
+			this.ordersDatasource.Enabled = true;
+			this.ordersDatasource.MasterSource = this.customersDatasource;
+			this.ordersDatasource.Range = "OrdersRange";
+			// 
+			// ordersDataAdapter
+			// 
+			this.ordersDataAdapter.SelectCommand = this.ordersOleDbCommand;
+			// 
+			// itemsDatasource
+			// 
+			this.itemsDatasource.Alias = "Items";
+			this.itemsDatasource.DataAdapter = this.itemsDataAdapter;
+			this.itemsDatasource.DataMember = "Customers.ordersRelation.itemsRelation";
+			this.itemsDatasource.DataSource = this.dataSet;
+			this.itemsDatasource.Enabled = true;
+			this.itemsDatasource.MasterSource = this.ordersDatasource;
+			this.itemsDatasource.Range = "ItemsRange";
+			// 
+			// itemsDataAdapter
+			// 
+			this.itemsDataAdapter.SelectCommand = this.itemsOleDbCommand;
+			// 
+			// itemsOleDbCommand
+			// 
+			this.itemsOleDbCommand.CommandText = "Select OrderNo, ItemNo, items.PartNo, Qty, Discount, Description, ListPrice as" +
+				" SellPrice, Qty*ListPrice*(100-Discount)/100 as ExtPrice from items, parts where" +
+				" items.PartNo=parts.PartNo";
+			this.itemsOleDbCommand.Connection = this.oleDbConnection;
+			// 
+			// itemsDataGrid
+			// 
+			this.itemsDataGrid.BackgroundColor = System.Drawing.SystemColors.Control;
+			this.itemsDataGrid.BorderStyle = System.Windows.Forms.BorderStyle.None;
+			this.itemsDataGrid.CaptionBackColor = System.Drawing.SystemColors.Control;
+			this.itemsDataGrid.CaptionForeColor = System.Drawing.SystemColors.ActiveCaption;
+			this.itemsDataGrid.CaptionText = "Items";
+			this.itemsDataGrid.DataMember = "Customers.ordersRelation.itemsRelation";
+			this.itemsDataGrid.DataSource = this.dataSet;
+			this.itemsDataGrid.FlatMode = true;
+			this.itemsDataGrid.GridLineColor = System.Drawing.SystemColors.ControlDarkDark;
+			this.itemsDataGrid.HeaderBackColor = System.Drawing.SystemColors.ActiveCaption;
+			this.itemsDataGrid.HeaderForeColor = System.Drawing.SystemColors.ActiveCaptionText;
+			this.itemsDataGrid.Location = new System.Drawing.Point(264, 56);
+			this.itemsDataGrid.Name = "itemsDataGrid";
+			this.itemsDataGrid.ReadOnly = true;
+			this.itemsDataGrid.RowHeadersVisible = false;
+			this.itemsDataGrid.Size = new System.Drawing.Size(200, 168);
+			this.itemsDataGrid.TabIndex = 8;
+			// 
+			// ComplexReport1
+			// 
+			this.Controls.Add(this.itemsDataGrid);
+			this.Controls.Add(this.ordersDataGrid);
+			this.Controls.Add(this.panel1);
+			this.Name = "ComplexReport1";
+			this.Size = new System.Drawing.Size(616, 240);
+			this.Resize += new System.EventHandler(this.ComplexReport1_Resize);
+			this.panel1.ResumeLayout(false);
+			((System.ComponentModel.ISupportInitialize)(this.dataSet)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.customersTable)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.ordersTable)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.itemsTable)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.ordersDataGrid)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.itemsDataGrid)).EndInit();
+			this.ResumeLayout(false);
+
+		}
+		#endregion
+
+		public XLReport Report
+		{
+			get
+			{
+				return xlReport;
+			}
+		}
+
+     	private void reportButton_Click(object sender, System.EventArgs e)
+		{
+			Cursor.Current = Cursors.WaitCursor;
+			// The cursor is restored even when the report call throws.
+			try
+			{
+				xlReport.Report();
+			}
+			finally
+			{
+				Cursor.Current = Cursors.Default;
+			}
+		}
+
+		private void templateButton_Click(object sender, System.EventArgs e)
+		{
+			Cursor.Current = Cursors.WaitCursor;
+			try
+			{
+				xlReport.Edit();
+			}
+			finally
+			{
+				Cursor.Current = Cursors.Default;
+			}
+		}
+
+		private void ComplexReport1_Resize(object sender, System.EventArgs e)
+		{
+			ordersDataGrid.Left = 1;
+			ordersDataGrid.Top = panel1.Height + 1;
+			ordersDataGrid.Width = Width - 2;
+			// Splits the space below the panel between the grids. At 240 high with a 40-pixel
+			// panel, orders get 88 pixels from top 41, and items get 101 from top 134.
+			ordersDataGrid.Height = (Height - panel1.Height - 4)/2 - 10;
+
+			itemsDataGrid.Left = 1;
+			itemsDataGrid.Top = ordersDataGrid.Top + ordersDataGrid.Height + 5;
+			itemsDataGrid.Width = Width - 2;
+			itemsDataGrid.Height = Height - itemsDataGrid.Top - 5;
+		}
+	}
+}

@@ -1,0 +1,322 @@
+using System;
+using System.Drawing;
+using System.ComponentModel;
+using System.Windows.Forms;
+using System.Data.OleDb;
+using System.IO;
+
+namespace PelnoNia.Reports.Demo
+{
+	public class ListRange3 : UserControl
+	{
+        private Panel panel1;
+        private System.Data.OleDb.OleDbConnection oleDbConnection;
+        private PelnoNia.Reports.XLReport xlReport;
+        private System.Data.DataSet dataSet;
+        private System.ComponentModel.IContainer components;
+        private System.Data.DataColumn dataColumn1;
+        private System.Data.DataColumn dataColumn2;
+        private System.Data.DataColumn dataColumn3;
+        private ComboBox customerComboBox;
+        protected Button reportButton;
+        private Button templateButton;
+        private System.Data.OleDb.OleDbCommand customersOleDbCommand;
+        private System.Data.OleDb.OleDbCommand ordersOleDbCommand;
+        private PelnoNia.Reports.XLRDatasource customersDatasource;
+        private PelnoNia.Reports.XLRDatasource ordersDatasource;
+        private System.Data.DataTable customersTable;
+        private System.Data.DataTable ordersTable;
+        private System.Data.OleDb.OleDbDataAdapter customersDataAdapter;
+        private System.Data.OleDb.OleDbDataAdapter ordersDataAdapter;
+        private DataGrid ordersDataGrid;
+
+        public ListRange3()
+        {
+            InitializeComponent();
+            // Only the file name of the designer path is kept and appended to FormMain.Templates,
+            // so that prefix must end in a separator: "..\Templates\ListRange3.xls" becomes
+            // Templates + "ListRange3.xls".
+            xlReport.Template = FormMain.Templates + Path.GetFileName(xlReport.Template);
+            // This must run before the fills, or they would use the designer's relative database
+            // path.
+            oleDbConnection.ConnectionString = FormMain.СonnectionString;
+            customersDataAdapter.Fill( dataSet, "Customers" );
+            ordersDataAdapter.Fill( dataSet, "Orders" );
+        }
+
+		/// <summary> 
+		/// Clean up any resources being used.
+		/// </summary>
+		protected override void Dispose( bool disposing )
+		{
+			if( disposing )
+			{
+				// xlReport was created with this container, so it is disposed here as well.
+				if(components != null)
+					components.Dispose();
+			}
+			base.Dispose( disposing );
+		}
+
+		#region Component Designer generated code
+		/// <summary> 
+		/// Required method for Designer support - do not modify 
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+            this.components = new System.ComponentModel.Container();
+            this.panel1 = new System.Windows.Forms.Panel();
+            this.customerComboBox = new System.Windows.Forms.ComboBox();
+            this.dataSet = new System.Data.DataSet();
+            this.customersTable = new System.Data.DataTable();
+            this.dataColumn1 = new System.Data.DataColumn();
+            this.ordersTable = new System.Data.DataTable();
+            this.dataColumn2 = new System.Data.DataColumn();
+            this.dataColumn3 = new System.Data.DataColumn();
+            this.reportButton = new System.Windows.Forms.Button();
+            this.templateButton = new System.Windows.Forms.Button();
+            this.xlReport = new PelnoNia.Reports.XLReport(this.components);
+            this.customersDatasource = new PelnoNia.Reports.XLRDatasource();
+            this.customersOleDbCommand = new System.Data.OleDb.OleDbCommand();
+            this.oleDbConnection = new System.Data.OleDb.OleDbConnection();
+            this.ordersDatasource = new PelnoNia.Reports.XLRDatasource();
+            this.ordersOleDbCommand = new System.Data.OleDb.OleDbCommand();
+            this.ordersDataGrid = new System.Windows.Forms.DataGrid();
+            this.customersDataAdapter = new System.Data.OleDb.OleDbDataAdapter();
+            this.ordersDataAdapter = new System.Data.OleDb.OleDbDataAdapter();
+            this.panel1.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.dataSet)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.customersTable)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.ordersTable)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.ordersDataGrid)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // panel1
+            // 
+            this.panel1.Controls.AddRange(new System.Windows.Forms.Control[] {
+                                                                                 this.customerComboBox,
+                                                                                 this.reportButton,
+                                                                                 this.templateButton});
+            this.panel1.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panel1.Name = "panel1";
+            this.panel1.Size = new System.Drawing.Size(480, 40);
+            this.panel1.TabIndex = 6;
+            // 
+            // customerComboBox
+            // 
+            this.customerComboBox.BackColor = System.Drawing.SystemColors.Window;
+            this.customerComboBox.DataSource = this.dataSet;
+            this.customerComboBox.DisplayMember = "Customers.Company";
+            this.customerComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.customerComboBox.Location = new System.Drawing.Point(16, 8);
+            this.customerComboBox.Name = "customerComboBox";
+            this.customerComboBox.Size = new System.Drawing.Size(264, 21);
+            this.customerComboBox.TabIndex = 7;
+            this.customerComboBox.ValueMember = "Customers.CustNo";
+            // 
+            // dataSet
+            // 
+            this.dataSet.DataSetName = "NewDataSet";
+            this.dataSet.EnforceConstraints = false;
+            this.dataSet.Locale = new System.Globalization.CultureInfo("en-US");
+            this.dataSet.Relations.AddRange(new System.Data.DataRelation[] {
+                                                                               new System.Data.DataRelation("ordersRelation", "Customers", "Orders", new string[] {
+                                                                                                                                                                      "CustNo"}, new string[] {
+                                                                                                                                                                                                  "CustNo"}, false)});
+            this.dataSet.Tables.AddRange(new System.Data.DataTable[] {
+                                                                         this.customersTable,
+                                                                         this.ordersTable});
+            // 
+            // customersTable
+            // 
+            this.customersTable.Columns.AddRange(new System.Data.DataColumn[] {
+                                                                                  this.dataColumn1});
+            this.customersTable.Constraints.AddRange(new System.Data.Constraint[] {
+                                                                                      new System.Data.UniqueConstraint("Constraint1", new string[] {
+                                                                                                                                                       "CustNo"}, false)});
+            this.customersTable.TableName = "Customers";
+            // 
+            // dataColumn1
+            // 
+            this.dataColumn1.AllowDBNull = false;
+            this.dataColumn1.ColumnName = "CustNo";
+            this.dataColumn1.DataType = typeof(System.Double);
+            // 
+            // ordersTable
+            // 
+            this.ordersTable.Columns.AddRange(new System.Data.DataColumn[] {
+                                                                               this.dataColumn2,
+                                                                               this.dataColumn3});
+            this.ordersTable.Constraints.AddRange(new System.Data.Constraint[] {
+                                                                                   new System.Data.ForeignKeyConstraint("ordersRelation", "Customers", new string[] {
+                                                                                                                                                                        "CustNo"}, new string[] {
+                                                                                                                                                                                                    "CustNo"}, System.Data.AcceptRejectRule.None, System.Data.Rule.Cascade, System.Data.Rule.Cascade)});
+            this.ordersTable.TableName = "Orders";
+            // 
+            // dataColumn2
+            // 
+            this.dataColumn2.AllowDBNull = false;
+            this.dataColumn2.ColumnName = "CustNo";
+            this.dataColumn2.DataType = typeof(System.Double);
+            // 
+            // dataColumn3
+            // 
+            this.dataColumn3.ColumnName = "OrderNo";
+            this.dataColumn3.DataType = typeof(System.Double);
+            // 
+            // reportButton
+            // 
+            this.reportButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.reportButton.Location = new System.Drawing.Point(384, 8);
+            this.reportButton.Name = "reportButton";
+            this.reportButton.TabIndex = 6;
+            this.reportButton.Text = "Report";
+            this.reportButton.Click += new System.EventHandler(this.reportButton_Click);
+            // 
+            // templateButton
+            // 
+            this.templateButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.templateButton.Location = new System.Drawing.Point(296, 8);
+            this.templateButton.Name = "templateButton";
+            this.templateButton.TabIndex = 5;
+            this.templateButton.Text = "Template";
+            this.templateButton.Click += new System.EventHandler(this.templateButton_Click);
+            // 
+            // xlReport
+            // 
+            this.xlReport.Datasources.Add(this.customersDatasource);
+            this.xlReport.Datasources.Add(this.ordersDatasource);
+            this.xlReport.Template = "..\\Templates\\ListRange3.xls";
+            this.xlReport.BindingContext = this.BindingContext;
+            // 
+            // customersDatasource
+            // 
+            this.customersDatasource.Alias = "Customers";
+            this.customersDatasource.DataAdapter = this.customersDataAdapter;
+            this.customersDatasource.DataMember = "Customers";
+            this.customersDatasource.DataSource = this.dataSet;
+            this.customersDatasource.Enabled = true;
+            // 
+            // customersOleDbCommand
+            // 
+            this.customersOleDbCommand.CommandText = "Select * from customer";
+            this.customersOleDbCommand.Connection = this.oleDbConnection;
+            // 
+            // oleDbConnection
+            // 
+            this.oleDbConnection.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Password=\"\";User ID=Admin;Data Source=..\\DB\\x" +
+                "lrDemo.mdb;Mode=Share Deny None;Extended Properties=\"\";Jet OLEDB:System database" +
+                "=\"\";Jet OLEDB:Registry Path=\"\";Jet OLEDB:Database Password=\"\";Jet OLEDB:Engine Typ" +
+                "e=4;Jet OLEDB:Database Locking Mode=0;Jet OLEDB:Global Partial Bulk Ops=2;Jet OLE" +
+                "DB:Global Bulk Transactions=1;Jet OLEDB:New Database Password=\"\";Jet OLEDB:Create " +
+                "System Database=False;Jet OLEDB:Encrypt Database=False;Jet OLEDB:Don\'t Copy Loca" +
+                "le on Compact=False;Jet OLEDB:Compact Without Replica Repair=False;Jet OLEDB:SFP=" +
+                "False";
+            // 
+            // ordersDatasource
+            // 
+            this.ordersDatasource.Alias = "Orders";
+            this.ordersDatasource.DataAdapter = this.ordersDataAdapter;
+            this.ordersDatasource.DataMember = "Customers.ordersRelation";
+            this.ordersDatasource.DataSource = this.dataSet;
+            this.ordersDatasource.Enabled = true;
+            this.ordersDatasource.Range = "OrdersRange";
+            // 
+            // ordersOleDbCommand
+            // 
+            this.ordersOleDbCommand.CommandText = "select * from orders";
+            this.ordersOleDbCommand.Connection = this.oleDbConnection;
+            // 
+            // ordersDataGrid
+            // 
+            this.ordersDataGrid.BackgroundColor = System.Drawing.SystemColors.Control;
+            this.ordersDataGrid.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.ordersDataGrid.CaptionBackColor = System.Drawing.SystemColors.Control;
+            this.ordersDataGrid.CaptionForeColor = System.Drawing.SystemColors.ActiveCaption;
+            this.ordersDataGrid.CaptionText = "Orders";
+            this.ordersDataGrid.DataMember = "Customers.ordersRelation";
+            this.ordersDataGrid.DataSource = this.dataSet;
+            this.ordersDataGrid.FlatMode = true;
+            this.ordersDataGrid.GridLineColor = System.Drawing.SystemColors.ControlDarkDark;
+            this.ordersDataGrid.HeaderBackColor = System.Drawing.SystemColors.ActiveCaption;
+            this.ordersDataGrid.HeaderForeColor = System.Drawing.SystemColors.ActiveCaptionText;
+            this.ordersDataGrid.Location = new System.Drawing.Point(48, 48);
+            this.ordersDataGrid.Name = "ordersDataGrid";
+            this.ordersDataGrid.ReadOnly = true;
+            this.ordersDataGrid.RowHeadersVisible = false;
+            this.ordersDataGrid.Size = new System.Drawing.Size(280, 120);
+            this.ordersDataGrid.TabIndex = 7;
+            // 
+            // customersDataAdapter
+            // 
+            this.customersDataAdapter.SelectCommand = this.customersOleDbCommand;
+            // 
+            // ordersDataAdapter
+            // 
+            this.ordersDataAdapter.SelectCommand = this.ordersOleDbCommand;
+            // 
+            // ListRange3
+            // 
+            this.Controls.AddRange(new System.Windows.Forms.Control[] {
+                                                                          this.ordersDataGrid,
+                                                                          this.panel1});
+            this.Name = "ListRange3";
+            this.Size = new System.Drawing.Size(480, 184);
+            this.Resize += new System.EventHandler(this.ListRange3_Resize);
+            this.panel1.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.dataSet)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.customersTable)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.ordersTable)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.ordersDataGrid)).EndInit();
+            this.ResumeLayout(false);
+
+        }
+		#endregion
+
+        public PelnoNia.Reports.XLReport Report
+        {
+            get{ return xlReport; }
+        }
+
+        private void templateButton_Click(object sender, System.EventArgs e)
+        {
+            // The cursor is reset in finally, so a failing Edit or Report does not leave the wait
+            // cursor showing.
+            Cursor.Current = Cursors.WaitCursor;
+            try
+            {
+                xlReport.Edit();
+            }
+            finally
+            {
+                Cursor.Current = Cursors.Default;
+            }
+        }
+
+        private void reportButton_Click(object sender, System.EventArgs e)
+        {
+            Cursor.Current = Cursors.WaitCursor;
+            try
+            {
+                xlReport.Report();
+            }
+            finally
+            {
+                Cursor.Current = Cursors.Default;
+            }
+        }
+
+        /// <summary>
+        /// The grid keeps a 1-pixel margin at the sides and below the panel. At 480x184 with a
+        /// 40-high panel, it sits at (1,41) and is 478 wide and 140 high.
+        /// </summary>
+        private void ListRange3_Resize(object sender, System.EventArgs e)
+        {
+            ordersDataGrid.Left  = 1;
+            ordersDataGrid.Top   = panel1.Height+1;
+            ordersDataGrid.Width = Width - 2;
+            ordersDataGrid.Height= Height - panel1.Height- 4;
+        }
+    }
+}
