@@ -192,6 +192,12 @@ namespace PelnoNia.Reports
 			return datasource;
 		}
 
+		public void AddRange(XLRDatasource[] datasources)
+		{
+			foreach(XLRDatasource datasource in datasources)
+				Add(datasource);
+		}
+
 		public void Clear()
 		{
 			// Each Dispose must take its item out of this list; otherwise Count never drops and

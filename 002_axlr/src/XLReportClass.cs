@@ -48,5 +48,126 @@ namespace axlr {
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [DispIdAttribute(23)]
         public virtual extern void Report3([In][MarshalAs(UnmanagedType.Struct)] object OLEObject);
+        
+        [DispIdAttribute(3)]
+        public virtual extern string Template {
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [return: MarshalAs(UnmanagedType.BStr)] get;
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [param: In][param: MarshalAs(UnmanagedType.BStr)] set;
+        }
+        
+        [DispIdAttribute(4)]
+        public virtual extern string ActiveSheet {
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [return: MarshalAs(UnmanagedType.BStr)] get;
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [param: In][param: MarshalAs(UnmanagedType.BStr)] set;
+        }
+        
+        [DispIdAttribute(5)]
+        public virtual extern DataExportModeConstants DataExportMode {
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            get;
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [param: In] set;
+        }
+        
+        [DispIdAttribute(6)]
+        public virtual extern bool Debug {
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            get;
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [param: In] set;
+        }
+        
+        [DispIdAttribute(7)]
+        public virtual extern bool DisplayAlerts {
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            get;
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [param: In] set;
+        }
+        
+        [DispIdAttribute(8)]
+        public virtual extern ExcelInstanceConstants ExcelInstance {
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            get;
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [param: In] set;
+        }
+        
+        [DispIdAttribute(9)]
+        public virtual extern string MacroAfter {
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [return: MarshalAs(UnmanagedType.BStr)] get;
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [param: In][param: MarshalAs(UnmanagedType.BStr)] set;
+        }
+        
+        [DispIdAttribute(10)]
+        public virtual extern string MacroBefore {
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [return: MarshalAs(UnmanagedType.BStr)] get;
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [param: In][param: MarshalAs(UnmanagedType.BStr)] set;
+        }
+        
+        [DispIdAttribute(11)]
+        public virtual extern string MultisheetColumnName {
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [return: MarshalAs(UnmanagedType.BStr)] get;
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [param: In][param: MarshalAs(UnmanagedType.BStr)] set;
+        }
+        
+        [DispIdAttribute(12)]
+        public virtual extern XLRDatasource MultisheetSource {
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [return: MarshalAs(UnmanagedType.Interface)] get;
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [param: In][param: MarshalAs(UnmanagedType.Interface)] set;
+        }
+        
+        [DispIdAttribute(13)]
+        public virtual extern string ReportBookName {
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [return: MarshalAs(UnmanagedType.BStr)] get;
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [param: In][param: MarshalAs(UnmanagedType.BStr)] set;
+        }
+        
+        [DispIdAttribute(14)]
+        public virtual extern bool SaveClipboard {
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            get;
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [param: In] set;
+        }
+        
+        [DispIdAttribute(15)]
+        public virtual extern bool IsExcelHost {
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            get;
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [param: In] set;
+        }
+        
+        [DispIdAttribute(17)]
+        public virtual extern IXLRDatasources Datasources {
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [return: MarshalAs(UnmanagedType.Interface)] get;
+        }
+        
+        [DispIdAttribute(18)]
+        public virtual extern IXLRParameters Parameters {
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [return: MarshalAs(UnmanagedType.Interface)] get;
+        }
+        
+        /// <summary>
+        /// Raised through the IXLReportEvents connection point named by ComSourceInterfaces.
+        /// </summary>
+        public virtual extern event IXLReportEvents_AfterMasterMoveNextEventHandler AfterMasterMoveNext;
     }
 }
