@@ -162,7 +162,7 @@ namespace PelnoNia.Reports.Tests
 			Assert.Same(second, report.Datasources[0]);
 			report.Datasources.Add(third);
 			report.Datasources.Clear();
-			Assert.Equal(0, report.Datasources.Count);
+			Assert.Empty(report.Datasources);
 		}
 
 		[Fact]
@@ -189,7 +189,7 @@ namespace PelnoNia.Reports.Tests
 			report.Parameters.RemoveAt(0);
 			Assert.Same(second, report.Parameters[0]);
 			report.Parameters.Clear();
-			Assert.Equal(0, report.Parameters.Count);
+			Assert.Empty(report.Parameters);
 		}
 
 		[Fact]

@@ -373,7 +373,8 @@ namespace PelnoNia.Reports.Tests
 		[Fact]
 		public void WorkbookReceivesTheReportAndAMissingOneIsReported()
 		{
-			XLReport report = NewReport(Source("Customers", Shop(false).Tables["Customers"], range: "CustomersRange"));
+			DataTable customers = Shop(false).Tables["Customers"];
+			XLReport report = NewReport(Source("Customers", customers, range: "CustomersRange"));
 			report.ReportBookName = "";
 			string workbook = Path.Combine(folder, "Existing.xls");
 			File.WriteAllText(workbook, "old content");
@@ -389,6 +390,12 @@ namespace PelnoNia.Reports.Tests
 			Run(report.Report, NotFound(missing));
 			Assert.False(File.Exists(missing));
 			Assert.False(File.Exists(book));
+
+			// The refused run dropped its copies, so the next report sees the data as it is now.
+			customers.Rows.Add(4, "Delta");
+			report.Workbook = workbook;
+			Run(report.Report);
+			Assert.Contains("4\tDelta", OnlySheet(workbook, "Sheet1"));
 		}
 
 		[Fact]

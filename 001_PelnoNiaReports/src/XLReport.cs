@@ -972,8 +972,7 @@ namespace PelnoNia.Reports
 								"XL Report.NET",
 								MessageBoxButtons.OK,
 								MessageBoxIcon.Error);
-							// This return sits inside the try, so ClearClones is skipped on this
-							// path.
+							ClearClones();
 							return;
 						}
 
@@ -1088,6 +1087,7 @@ namespace PelnoNia.Reports
 									"XL Report.NET",
 									MessageBoxButtons.OK,
 									MessageBoxIcon.Error);
+								ClearClones();
 								return;
 							}
 

@@ -25,6 +25,9 @@ namespace PelnoNia.Reports.Demo
 		private static string	templatesPath    = "";
 		private static string	databasePath     = "";
 
+		// The pages' strings, from StringsResources.resx.
+		public static System.Resources.ResourceManager StringsResources = new System.Resources.ResourceManager("PelnoNia.Reports.Demo.StringsResources", typeof(FormMain).Assembly);
+
 		private System.Windows.Forms.UserControl frmUserControl = null;
 		private bool DebugMode = false;
 		private System.Data.DataSet dataSet;
@@ -357,23 +360,25 @@ namespace PelnoNia.Reports.Demo
 				return;
 			}
 
-			standardListBox.DataSource               = dataSet;
-			standardListBox.DisplayMember            = "DemoItemsStandard.stText";
+			// The lists take the tables themselves: Mono's list controls do not follow a
+			// "Table.Column" DisplayMember into a DataSet.
+			standardListBox.DataSource               = dataSet.Tables["DemoItemsStandard"];
+			standardListBox.DisplayMember            = "stText";
 
-			professionalListBox.DataSource           = dataSet;
-			professionalListBox.DisplayMember        = "DemoItemsProfessional.stText";
+			professionalListBox.DataSource           = dataSet.Tables["DemoItemsProfessional"];
+			professionalListBox.DisplayMember        = "stText";
 
-			standardBind = new Binding   ("Text", dataSet, "DemoItemsStandard.stComment");
-			professionalBind = new Binding("Text", dataSet, "DemoItemsProfessional.stComment");
+			standardBind = new Binding   ("Text", dataSet.Tables["DemoItemsStandard"], "stComment");
+			professionalBind = new Binding("Text", dataSet.Tables["DemoItemsProfessional"], "stComment");
 
 			commentTextBox.DataBindings.Add(standardBind);
 			
 			// The list box uses the form's BindingContext, so this is the same manager its
 			// selection moves. Its PositionChanged is the selection-changed signal.
-			standardManagerBase                   = standardListBox.BindingContext[dataSet, "DemoItemsStandard"];
+			standardManagerBase                   = standardListBox.BindingContext[dataSet.Tables["DemoItemsStandard"]];
 			standardManagerBase.PositionChanged   += new EventHandler(StandardPosition_Changed);
 
-			professionalManagerBase               = professionalListBox.BindingContext[dataSet, "DemoItemsProfessional"];
+			professionalManagerBase               = professionalListBox.BindingContext[dataSet.Tables["DemoItemsProfessional"]];
 			professionalManagerBase.PositionChanged += new EventHandler(ProfessionalPosition_Changed);		
 
             // The designer already set index 0, so this raises no SelectedIndexChanged. For that
@@ -381,6 +386,8 @@ namespace PelnoNia.Reports.Demo
             chartersTabControl.SelectedIndex = 0;
 			
 			standardManagerBase.Position = 0;
+			// Mono selects the bound row only when the list is shown, so it is selected here.
+			standardListBox.SelectedIndex = standardManagerBase.Position;
 			standardListBox.Focus();
 			// A freshly bound table is already at position 0, so setting it raised no
 			// PositionChanged. The first row is shown by calling the handler directly.
@@ -1122,9 +1129,9 @@ namespace PelnoNia.Reports.Demo
 
 		private void FormMain_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			// Ctrl+R, since KeyValue 82 is Keys.R. KeyPreview lets the form see the key before the
-			// focused list box does.
-			if (e.Control==true && e.KeyValue ==82)
+			// Ctrl+R, read from KeyCode: Mono's KeyValue also carries the modifier bits. KeyPreview
+			// lets the form see the key before the focused list box does.
+			if (e.Control==true && e.KeyCode ==Keys.R)
 			{
 				try
 				{

@@ -1,8 +1,6 @@
 using System;
 using System.Resources;
 using System.Windows.Forms;
-using PelnoNia.Reports.Support;
-using PelnoNia.Reports.Utils;
 
 namespace PelnoNia.Reports.Demo
 {

@@ -4,8 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Data.OleDb;
 using System.Windows.Forms;
-using PelnoNia.Reports.Support;
-using PelnoNia.Reports.Utils;
+using PelnoNia.Reports;
 
 namespace PelnoNia.Reports.Demo
 {
@@ -83,11 +82,11 @@ namespace PelnoNia.Reports.Demo
 			this.dataColumn3 = new System.Data.DataColumn();
 			this.reportButton = new System.Windows.Forms.Button();
 			this.templateButton = new System.Windows.Forms.Button();
-			this.xlReport = new PelnoNia.Reports.Utils.XLReport(this.components);
-			this.customersDatasource = new PelnoNia.Reports.Utils.XLRDatasource();
+			this.xlReport = new PelnoNia.Reports.XLReport(this.components);
+			this.customersDatasource = new PelnoNia.Reports.XLRDatasource();
 			this.customersOleDbCommand = new System.Data.OleDb.OleDbCommand();
 			this.oleDbConnection = new System.Data.OleDb.OleDbConnection();
-			this.ordersDatasource = new PelnoNia.Reports.Utils.XLRDatasource();
+			this.ordersDatasource = new PelnoNia.Reports.XLRDatasource();
 			this.ordersOleDbCommand = new System.Data.OleDb.OleDbCommand();
 			this.ordersDataGrid = new System.Windows.Forms.DataGrid();
 			this.ordersDataAdapter = new System.Data.OleDb.OleDbDataAdapter();

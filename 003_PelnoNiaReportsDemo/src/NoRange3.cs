@@ -386,11 +386,11 @@ namespace PelnoNia.Reports.Demo
 		{
 			// Sets the export mode according to selection
 			if (modeDDE.Checked)
-				xlReport.DataExportMode = DataExportModeConstants.xlrDDE;
+				xlReport.DataExportMode = DataExportModeConstants.xlrExportDDE;
 			else if (modeCSV.Checked)
-				xlReport.DataExportMode = DataExportModeConstants.xlrCSV;
+				xlReport.DataExportMode = DataExportModeConstants.xlrExportCSV;
 			else if (modeVariant.Checked)
-				xlReport.DataExportMode = DataExportModeConstants.xlrVariant;
+				xlReport.DataExportMode = DataExportModeConstants.xlrExportVariant;
 			// Make a report
 			Cursor.Current = Cursors.WaitCursor;
 			try

@@ -379,9 +379,9 @@ namespace PelnoNia.Reports.Demo
 		private void reportButton_Click(object sender, EventArgs e)
 		{
 			// If no mode is checked, the previous export mode stays.
-			if (modeDDE.Checked) xlReport.DataExportMode = DataExportModeConstants.xlrDdeMode;
-			else if (modeCSV.Checked) xlReport.DataExportMode = DataExportModeConstants.xlrCsvMode;
-			else if (modeVariant.Checked) xlReport.DataExportMode = DataExportModeConstants.xlrVariantMode;
+			if (modeDDE.Checked) xlReport.DataExportMode = DataExportModeConstants.xlrExportDDE;
+			else if (modeCSV.Checked) xlReport.DataExportMode = DataExportModeConstants.xlrExportCSV;
+			else if (modeVariant.Checked) xlReport.DataExportMode = DataExportModeConstants.xlrExportVariant;
 			Cursor.Current = Cursors.WaitCursor;
 			try 
 			{

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
 using System.IO;
-using PelnoNia.Reports.XLRNET;
+using PelnoNia.Reports;
 using System.Data.OleDb;
 
 namespace PelnoNia.Reports.Demo
@@ -80,8 +80,8 @@ namespace PelnoNia.Reports.Demo
             this.ordersDataGrid = new System.Windows.Forms.DataGrid();
             this.ordersTable = new System.Data.DataTable();
             this.dataSet = new System.Data.DataSet();
-            this.ordersDatasource = new PelnoNia.Reports.XLRNET.XLRDatasource();
-            this.xlReport = new PelnoNia.Reports.XLRNET.XLReport(this.components);
+            this.ordersDatasource = new PelnoNia.Reports.XLRDatasource();
+            this.xlReport = new PelnoNia.Reports.XLReport(this.components);
             this.ordersDataAdapter = new System.Data.OleDb.OleDbDataAdapter();
             this.panel1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.ordersDataGrid)).BeginInit();
@@ -177,7 +177,7 @@ namespace PelnoNia.Reports.Demo
             // xlReport
             // 
             this.xlReport.Datasources.Add(this.ordersDatasource);
-            this.xlReport.Template = "..\\Templates\\Pro19.xls";
+            this.xlReport.Template = "..\\Templates\\Pro18.xls";
             this.xlReport.BindingContext = this.BindingContext;
             // 
             // ordersDataAdapter

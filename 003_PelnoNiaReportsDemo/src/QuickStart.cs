@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Data.OleDb;
-using PelnoNia.Reports.XLRNET;
+using PelnoNia.Reports;
 
 namespace PelnoNia.Reports.Demo
 {
@@ -12,7 +12,7 @@ namespace PelnoNia.Reports.Demo
 		//=======================================================
 		private System.Windows.Forms.Panel panel1;
 		private System.Data.OleDb.OleDbConnection oleDbConnection;
-		private PelnoNia.Reports.XLRNET.XLReport xlReport;
+		private PelnoNia.Reports.XLReport xlReport;
 		private System.Data.DataSet dataSet;
 		private System.ComponentModel.IContainer components;
     private System.Data.DataColumn dataColumn1;
@@ -23,8 +23,8 @@ namespace PelnoNia.Reports.Demo
     private System.Windows.Forms.Button templateButton;
     private System.Data.OleDb.OleDbCommand customersOleDbCommand;
     private System.Data.OleDb.OleDbCommand ordersOleDbCommand;
-    private PelnoNia.Reports.XLRNET.XLRDatasource customersDatasource;
-    private PelnoNia.Reports.XLRNET.XLRDatasource ordersDatasource;
+    private PelnoNia.Reports.XLRDatasource customersDatasource;
+    private PelnoNia.Reports.XLRDatasource ordersDatasource;
     private System.Data.DataTable customersTable;
     private System.Data.DataTable ordersTable;
     private System.Data.OleDb.OleDbDataAdapter customersDataAdapter;
@@ -75,12 +75,12 @@ namespace PelnoNia.Reports.Demo
       this.dataColumn3 = new System.Data.DataColumn();
       this.reportButton = new System.Windows.Forms.Button();
       this.templateButton = new System.Windows.Forms.Button();
-      this.xlReport = new PelnoNia.Reports.XLRNET.XLReport(this.components);
-      this.customersDatasource = new PelnoNia.Reports.XLRNET.XLRDatasource();
+      this.xlReport = new PelnoNia.Reports.XLReport(this.components);
+      this.customersDatasource = new PelnoNia.Reports.XLRDatasource();
       this.customersDataAdapter = new System.Data.OleDb.OleDbDataAdapter();
       this.customersOleDbCommand = new System.Data.OleDb.OleDbCommand();
       this.oleDbConnection = new System.Data.OleDb.OleDbConnection();
-      this.ordersDatasource = new PelnoNia.Reports.XLRNET.XLRDatasource();
+      this.ordersDatasource = new PelnoNia.Reports.XLRDatasource();
       this.ordersDataAdapter = new System.Data.OleDb.OleDbDataAdapter();
       this.ordersOleDbCommand = new System.Data.OleDb.OleDbCommand();
       this.ordersDataGrid = new System.Windows.Forms.DataGrid();

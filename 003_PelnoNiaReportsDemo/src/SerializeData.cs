@@ -207,8 +207,10 @@ namespace PelnoNia.Reports.Demo
 				{
 					this.customerComboBox.DataSource = dataSet.Tables["Customers"];
 					this.customerComboBox.DisplayMember = "Company";
-					this.ordersDataGrid.DataSource = dataSet.Tables["Customers"];
+					// The member first: Mono's grid binds at once and, unlike .NET's, keeps the
+					// designer's "Customers.ordersRelation", which the table does not have.
 					this.ordersDataGrid.DataMember = "ordersRelation";
+					this.ordersDataGrid.DataSource = dataSet.Tables["Customers"];
 				}
 				stream.Close();
 			

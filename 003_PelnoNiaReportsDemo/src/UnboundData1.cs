@@ -6,7 +6,7 @@ using System.ComponentModel;
 using System.Data.OleDb;
 using System.Windows.Forms;
 using System.Runtime.Serialization.Formatters.Soap;
-using PelnoNia.Reports.XLRNET;
+using PelnoNia.Reports;
 
 namespace PelnoNia.Reports.Demo
 {
@@ -18,7 +18,7 @@ namespace PelnoNia.Reports.Demo
   {
     private System.Windows.Forms.Panel panel1;
     private System.Data.OleDb.OleDbConnection oleDbConnection;
-    private PelnoNia.Reports.XLRNET.XLReport xlReport;
+    private PelnoNia.Reports.XLReport xlReport;
     private System.Data.DataSet dataSet;
     private System.ComponentModel.IContainer components;
     private System.Data.DataColumn dataColumn1;
@@ -29,11 +29,11 @@ namespace PelnoNia.Reports.Demo
     private System.Windows.Forms.Button templateButton;
     private System.Data.OleDb.OleDbCommand customersOleDbCommand;
     private System.Data.OleDb.OleDbCommand ordersOleDbCommand;
-    private PelnoNia.Reports.XLRNET.XLRDatasource customersDatasource;
-    private PelnoNia.Reports.XLRNET.XLRDatasource ordersDatasource;
+    private PelnoNia.Reports.XLRDatasource customersDatasource;
+    private PelnoNia.Reports.XLRDatasource ordersDatasource;
     private System.Data.DataTable customersTable;
     private System.Data.DataTable ordersTable;
-    private PelnoNia.Reports.XLRNET.XLRParameter startDateParameter;
+    private PelnoNia.Reports.XLRParameter startDateParameter;
     private System.Windows.Forms.Button serializeButton;
     private System.Data.OleDb.OleDbDataAdapter ordersDataAdapter;
     private System.Data.OleDb.OleDbDataAdapter customersDataAdapter;
@@ -93,15 +93,15 @@ namespace PelnoNia.Reports.Demo
       this.ordersTable = new System.Data.DataTable();
       this.dataColumn2 = new System.Data.DataColumn();
       this.dataColumn3 = new System.Data.DataColumn();
-      this.xlReport = new PelnoNia.Reports.XLRNET.XLReport(this.components);
-      this.customersDatasource = new PelnoNia.Reports.XLRNET.XLRDatasource();
+      this.xlReport = new PelnoNia.Reports.XLReport(this.components);
+      this.customersDatasource = new PelnoNia.Reports.XLRDatasource();
       this.customersDataAdapter = new System.Data.OleDb.OleDbDataAdapter();
       this.customersOleDbCommand = new System.Data.OleDb.OleDbCommand();
       this.oleDbConnection = new System.Data.OleDb.OleDbConnection();
-      this.ordersDatasource = new PelnoNia.Reports.XLRNET.XLRDatasource();
+      this.ordersDatasource = new PelnoNia.Reports.XLRDatasource();
       this.ordersDataAdapter = new System.Data.OleDb.OleDbDataAdapter();
       this.ordersOleDbCommand = new System.Data.OleDb.OleDbCommand();
-      this.startDateParameter = new PelnoNia.Reports.XLRNET.XLRParameter();
+      this.startDateParameter = new PelnoNia.Reports.XLRParameter();
       this.ordersDataGrid = new System.Windows.Forms.DataGrid();
       this.panel1.SuspendLayout();
       ((System.ComponentModel.ISupportInitialize)(this.customersTable)).BeginInit();
@@ -268,7 +268,7 @@ namespace PelnoNia.Reports.Demo
       // startDateParameter
       // 
       this.startDateParameter.ParameterName = "StartDate";
-      this.startDateParameter.Type = PelnoNia.Reports.XLRNET.ParamTypes.mftDateParam;
+      this.startDateParameter.Type = PelnoNia.Reports.ParamTypes.xlrDateTime;
       this.startDateParameter.Value = new System.DateTime(1976, 2, 23, 0, 0, 0, 0);
       // 
       // ordersDataGrid

@@ -6,7 +6,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Runtime.Serialization.Formatters.Soap;
-using PelnoNia.Reports.XLRNET;
+using PelnoNia.Reports;
 
 namespace PelnoNia.Reports.Demo
 {
@@ -16,7 +16,7 @@ namespace PelnoNia.Reports.Demo
   public class UnboundData2 : System.Windows.Forms.UserControl
   {
     private System.Windows.Forms.Panel panel1;
-    private PelnoNia.Reports.XLRNET.XLReport xlReport;
+    private PelnoNia.Reports.XLReport xlReport;
     private System.Data.DataSet dataSet;
     private System.ComponentModel.IContainer components;
     protected System.Windows.Forms.Button reportButton;
@@ -28,7 +28,7 @@ namespace PelnoNia.Reports.Demo
     private System.Data.DataColumn dataColumn4;
     private System.Data.DataColumn dataColumn5;
     private System.Windows.Forms.DataGrid dataGrid;
-    private PelnoNia.Reports.XLRNET.XLRDatasource dataDatasource;
+    private PelnoNia.Reports.XLRDatasource dataDatasource;
 
     public UnboundData2()
     {
@@ -109,8 +109,8 @@ namespace PelnoNia.Reports.Demo
       this.dataColumn3 = new System.Data.DataColumn();
       this.dataColumn4 = new System.Data.DataColumn();
       this.dataColumn5 = new System.Data.DataColumn();
-      this.xlReport = new PelnoNia.Reports.XLRNET.XLReport(this.components);
-      this.dataDatasource = new PelnoNia.Reports.XLRNET.XLRDatasource();
+      this.xlReport = new PelnoNia.Reports.XLReport(this.components);
+      this.dataDatasource = new PelnoNia.Reports.XLRDatasource();
       this.dataGrid = new System.Windows.Forms.DataGrid();
       this.panel1.SuspendLayout();
       ((System.ComponentModel.ISupportInitialize)(this.dataSet)).BeginInit();

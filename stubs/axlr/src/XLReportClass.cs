@@ -94,7 +94,7 @@ namespace axlr
 		{
 			string fileName = (WorkbookName ?? "").Trim();
 			if (fileName == "")
-				throw new ArgumentException("The workbook name is empty.", "WorkbookName");
+				throw new ArgumentException("The workbook name is empty.");
 			Save(Build(Datasets), fileName);
 		}
 
@@ -245,18 +245,18 @@ namespace axlr
 				if (count == 0 && (datasets == null || datasets is Missing))
 					array = new object[0];
 				else
-					throw new ArgumentException("Datasets must be an array with one CurrencyManager per datasource.", "Datasets");
+					throw new ArgumentException("Datasets must be an array with one CurrencyManager per datasource.");
 			}
 			if (array.Length != count)
 				throw new ArgumentException("Datasets holds " + array.Length.ToString(CultureInfo.InvariantCulture)
-					+ " items for " + count.ToString(CultureInfo.InvariantCulture) + " datasources.", "Datasets");
+					+ " items for " + count.ToString(CultureInfo.InvariantCulture) + " datasources.");
 
 			CurrencyManager[] managers = new CurrencyManager[count];
 			for (int i = 0; i < count; i++)
 			{
 				managers[i] = array[i] as CurrencyManager;
 				if (managers[i] == null)
-					throw new ArgumentException("Datasets[" + i.ToString(CultureInfo.InvariantCulture) + "] is not a CurrencyManager.", "Datasets");
+					throw new ArgumentException("Datasets[" + i.ToString(CultureInfo.InvariantCulture) + "] is not a CurrencyManager.");
 			}
 			return managers;
 		}
@@ -394,7 +394,7 @@ namespace axlr
 			{
 				manager.Position = row;
 			}
-			catch (IndexOutOfRangeException) when (false)
+			catch (IndexOutOfRangeException)
 			{
 			}
 		}

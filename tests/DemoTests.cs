@@ -1,0 +1,269 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using PelnoNia.Reports.Demo;
+using Xunit;
+
+namespace PelnoNia.Reports.Tests
+{
+	/// <summary>
+	/// The demo program run through its own classes: FormMain with its lists, the pages it
+	/// chooses, and their Report buttons. The demo reads app.config of this project (the demo's
+	/// settings with the database script and templates copied beside the tests) and runs from the
+	/// program's folder, as a user starts it.
+	/// </summary>
+	public class DemoTests : IDisposable
+	{
+		private const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
+
+		private readonly string startFolder;
+		private readonly string folder;
+		private readonly MessageBoxCloser demoBoxes;
+		private readonly MessageBoxCloser reportBoxes;
+		private readonly FormMain main;
+
+		public DemoTests()
+		{
+			startFolder = Environment.CurrentDirectory;
+			Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+			folder = Path.Combine(Path.GetTempPath(), "DemoTests-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+
+			demoBoxes = new MessageBoxCloser("XL Report Demo");
+			reportBoxes = new MessageBoxCloser();
+			// Load reads app.config and the demo list, and shows the first row's page.
+			main = new FormMain();
+			main.Show();
+		}
+
+		public void Dispose()
+		{
+			main.Close();
+			main.Dispose();
+			demoBoxes.Dispose();
+			reportBoxes.Dispose();
+			Environment.CurrentDirectory = startFolder;
+			Directory.Delete(folder, true);
+		}
+
+		#region helpers
+
+		private static T Field<T>(object owner, string name)
+		{
+			return (T)owner.GetType().GetField(name, Private).GetValue(owner);
+		}
+
+		private static void Call(object owner, string name, params object[] args)
+		{
+			owner.GetType().GetMethod(name, Private).Invoke(owner, args);
+		}
+
+		private static void Click(Control page, string handler)
+		{
+			Call(page, handler, page, EventArgs.Empty);
+		}
+
+		/// <summary>
+		/// The rows of one of FormMain's lists.
+		/// </summary>
+		private DataRowView[] Rows(string listBox)
+		{
+			return Field<ListBox>(main, listBox).Items.Cast<DataRowView>().ToArray();
+		}
+
+		private static string SubForm(DataRowView row)
+		{
+			return row["stSubForm"].ToString().Trim();
+		}
+
+		/// <summary>
+		/// Shows the page of a row as FormMain does when the row is selected.
+		/// </summary>
+		private UserControl Choose(string subForm)
+		{
+			Call(main, "ChooseForm", subForm);
+			UserControl page = Field<UserControl>(main, "frmUserControl");
+			page.Parent = Field<Panel>(main, "formContainer");
+			page.Show();
+			return page;
+		}
+
+		private static XLReport ReportOf(Control page)
+		{
+			PropertyInfo property = page.GetType().GetProperty("Report");
+			return property == null ? null : (XLReport)property.GetValue(page);
+		}
+
+		/// <summary>
+		/// The table a datasource reports from, following the relations its DataMember names.
+		/// </summary>
+		private static DataTable TableOf(XLRDatasource source)
+		{
+			if (source.DataSource is DataTable)
+				return (DataTable)source.DataSource;
+			DataSet set = (DataSet)source.DataSource;
+			string[] path = source.DataMember.Split('.');
+			DataTable table = set.Tables[path[0]];
+			foreach (string relation in path.Skip(1))
+				table = set.Relations[relation].ChildTable;
+			return table;
+		}
+
+		/// <summary>
+		/// One "[sheet]" block of a report saved by the engine stand-in.
+		/// </summary>
+		private static string Sheet(string book, string name)
+		{
+			int start = book.IndexOf("[" + name + "]" + Environment.NewLine, StringComparison.Ordinal);
+			Assert.True(start >= 0, "no sheet " + name);
+			int end = book.IndexOf(Environment.NewLine + "[", start + 1, StringComparison.Ordinal);
+			return end < 0 ? book.Substring(start) : book.Substring(start, end - start);
+		}
+
+		#endregion
+
+		[Fact]
+		public void FormMainSplitsTheDemoListIntoStandardAndProfessional()
+		{
+			DataRowView[] standard = Rows("standardListBox");
+			DataRowView[] professional = Rows("professionalListBox");
+
+			Assert.All(standard, row => Assert.True(Convert.ToInt32(row["flPro"]) >= 0));
+			Assert.All(professional, row => Assert.True(Convert.ToInt32(row["flPro"]) != 0));
+			Assert.Contains("frmQuickStart", standard.Select(SubForm));
+			Assert.DoesNotContain("frmQuickStart", professional.Select(SubForm));
+			Assert.Contains("frmPro01", professional.Select(SubForm));
+			Assert.DoesNotContain("frmPro01", standard.Select(SubForm));
+			Assert.Contains("frmWelcome", standard.Select(SubForm));
+			Assert.Contains("frmWelcome", professional.Select(SubForm));
+			// The first row's page is shown at start.
+			Assert.IsType<Welcome>(Field<UserControl>(main, "frmUserControl"));
+			Assert.Empty(demoBoxes.Texts);
+		}
+
+		[Fact]
+		public void EveryPageIsCreatedWithItsDataFilled()
+		{
+			foreach (string subForm in Rows("standardListBox").Concat(Rows("professionalListBox")).Select(SubForm).Distinct())
+			{
+				UserControl page = Choose(subForm);
+				Assert.Equal(subForm.Substring(3), page.GetType().Name);
+
+				XLReport report = ReportOf(page);
+				if (report != null)
+					foreach (XLRDatasource source in report.Datasources)
+						Assert.True(TableOf(source).Rows.Count > 0, subForm + ": " + source.Alias + " is empty");
+			}
+			Assert.Empty(demoBoxes.Texts);
+		}
+
+		[Fact]
+		public void ComplexReport4WritesEachCustomerWithItsOwnOrders()
+		{
+			UserControl page = Choose("frmComplexReport4");
+			string book = Path.Combine(folder, "ComplexReport4.txt");
+			ReportOf(page).ReportBookName = book;
+
+			Click(page, "reportButton_Click");
+
+			string text = File.ReadAllText(book);
+			DataSet data = Field<DataSet>(page, "dataSet");
+			DataRow[] orders = data.Tables["Orders"].Select();
+			foreach (DataRow customer in data.Tables["Customers"].Rows)
+			{
+				string sheet = Sheet(text, customer["Company"].ToString());
+				foreach (DataRow order in orders)
+				{
+					string line = ">Orders\t" + order["OrderNo"] + "\t";
+					if (order["CustNo"].Equals(customer["CustNo"]))
+						Assert.Contains(line, sheet);
+					else
+						Assert.DoesNotContain(line, sheet);
+				}
+			}
+			Assert.Empty(reportBoxes.Texts);
+		}
+
+		[Fact]
+		public void CtrlRRunsEveryPagesReportWithoutAnErrorBox()
+		{
+			int reports = Rows("standardListBox").Concat(Rows("professionalListBox"))
+				.Count(row => typeof(FormMain).Assembly.GetType("PelnoNia.Reports.Demo." + SubForm(row).Substring(3)).GetProperty("Report") != null);
+
+			TextWriter console = Console.Out;
+			StringWriter output = new StringWriter();
+			Console.SetOut(output);
+			try
+			{
+				Call(main, "FormMain_KeyDown", main, new KeyEventArgs(Keys.Control | Keys.R));
+			}
+			finally
+			{
+				Console.SetOut(console);
+			}
+
+			const string saved = "XL Report stand-in: report saved to ";
+			string[] books = output.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.None)
+				.Where(line => line.StartsWith(saved, StringComparison.Ordinal))
+				.Select(line => line.Substring(saved.Length)).ToArray();
+			foreach (string book in books)
+				File.Delete(book);
+
+			Assert.Empty(reportBoxes.Texts);
+			Assert.Empty(demoBoxes.Texts);
+			Assert.Equal(reports, books.Length);
+		}
+
+		[Fact]
+		public void SerializeDataReportsWhatUnboundData1Saved()
+		{
+			UserControl unbound = Choose("frmUnboundData1");
+			Click(unbound, "serializeButton_Click");
+
+			string db = Path.GetDirectoryName(Path.GetFullPath(FormMain.Database));
+			string dataset = Path.Combine(db, "dataset.xml");
+			string xlreport = Path.Combine(db, "xlreport.xml");
+			Assert.True(File.Exists(dataset));
+			Assert.True(File.Exists(xlreport));
+			Assert.Equal(new[] { "The serialization is completed. Look a demo Deserialize report." }, demoBoxes.Texts);
+
+			UserControl serialize = Choose("frmSerializeData");
+			Click(serialize, "deserializeButton_Click");
+			string book = Path.Combine(folder, "SerializeData.txt");
+			Field<XLReport>(serialize, "xlReport").ReportBookName = book;
+			Click(serialize, "reportButton_Click");
+			File.Delete(dataset);
+			File.Delete(xlreport);
+
+			string text = File.ReadAllText(book);
+			DataSet data = Field<DataSet>(serialize, "dataSet");
+			Assert.Contains("StartDate = ", text);
+			foreach (DataRow customer in data.Tables["Customers"].Rows)
+				Assert.Contains(customer["Company"].ToString(), text);
+			Assert.Empty(reportBoxes.Texts);
+		}
+
+		[Fact]
+		public void NoRange3HandsTheChosenExportModeToTheReport()
+		{
+			UserControl page = Choose("frmNoRange3");
+			XLReport report = ReportOf(page);
+			report.ReportBookName = Path.Combine(folder, "NoRange3.txt");
+
+			Field<RadioButton>(page, "modeCSV").Checked = true;
+			Click(page, "reportButton_Click");
+			Assert.Equal(DataExportModeConstants.xlrExportCSV, report.DataExportMode);
+
+			Field<RadioButton>(page, "modeVariant").Checked = true;
+			Click(page, "reportButton_Click");
+			Assert.Equal(DataExportModeConstants.xlrExportVariant, report.DataExportMode);
+
+			Assert.True(File.Exists(report.ReportBookName));
+			Assert.Empty(reportBoxes.Texts);
+		}
+	}
+}
