@@ -276,8 +276,6 @@ namespace axlr
 					continue;
 				masters[i] = sources.FindIndex(s => s.Name == name);
 				if (masters[i] < 0)
-					masters[i] = sources.FindIndex(s => string.Equals(s.Name, name, StringComparison.OrdinalIgnoreCase));
-				if (masters[i] < 0)
 					throw new ArgumentException("The master '" + name + "' of the datasource '" + sources[i].Name + "' is not a datasource of this report.");
 			}
 			for (int i = 0; i < sources.Count; i++)
