@@ -142,12 +142,19 @@ namespace PelnoNia.Reports.Tests
 		/// </summary>
 		private static object Calculate(Type type, params string[] captions)
 		{
+			string display;
+			return Calculate(type, out display, captions);
+		}
+
+		private static object Calculate(Type type, out string display, params string[] captions)
+		{
 			using (Form form = new Form())
 			using (XLRCalculator calculator = new XLRCalculator(type))
 			{
 				form.Controls.Add(calculator);
 				form.Show();
 				Click(calculator, captions);
+				display = calculator.Controls.OfType<TextBox>().Single().Text;
 				return calculator.Value;
 			}
 		}
@@ -290,16 +297,25 @@ namespace PelnoNia.Reports.Tests
 		[Fact]
 		public void CalculatorParsesItsDisplayByItsTypeAndLeavesOtherTypesAlone()
 		{
-			// The display's decimal separator is the comma, as in the cultures it was made for.
+			// The display's decimal separator is the comma, whatever the current culture.
 			CultureInfo culture = Thread.CurrentThread.CurrentCulture;
-			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			XLRParameter parameter = new XLRParameter();
+			parameter.Type = ParamTypes.xlrDouble;
 			try
 			{
-				Assert.Equal(12L, Calculate(typeof(long), "1", "2", ",", "7", "OK"));
-				Assert.Null(Calculate(typeof(long), "0", ",", "4", "OK"));
-				Assert.Equal(1.5, Calculate(typeof(double), "1", ",", "5", "OK"));
-				Assert.Equal(-2.25m, Calculate(typeof(decimal), "2", ",", "2", "5", "+/-", "OK"));
-				Assert.Null(Calculate(typeof(string), "4", "OK"));
+				foreach (CultureInfo current in new[] { CultureInfo.InvariantCulture, new CultureInfo("en-US") })
+				{
+					Thread.CurrentThread.CurrentCulture = current;
+					Assert.Equal(12L, Calculate(typeof(long), "1", "2", ",", "7", "OK"));
+					Assert.Null(Calculate(typeof(long), "0", ",", "4", "OK"));
+					GridRow row = new GridRow(parameter, "2", ",", "5", "OK");
+					Assert.Equal(2.5, new XLRValueEditor().EditValue(row, row, null));
+					Assert.Equal(-2.25m, Calculate(typeof(decimal), "2", ",", "2", "5", "+/-", "OK"));
+					Assert.Null(Calculate(typeof(string), "4", "OK"));
+					string display;
+					Calculate(typeof(decimal), out display, "2", ",", "5", "+", "1", "=");
+					Assert.Equal("3,5", display);
+				}
 			}
 			finally
 			{

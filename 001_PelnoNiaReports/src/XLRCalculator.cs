@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.ComponentModel;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace PelnoNia.Reports
@@ -30,6 +31,11 @@ namespace PelnoNia.Reports
         /// Longest display text: digit entry stops at 23 characters and results are cut to 23.
         /// </summary>
         private const int maxLength = 23;
+
+        /// <summary>
+        /// The display's decimal mark is ',' in every culture, so it is parsed and formatted with this.
+        /// </summary>
+        private static readonly NumberFormatInfo displayFormat = new NumberFormatInfo { NumberDecimalSeparator = ",", NumberGroupSeparator = " " };
 
         private XLRButton button7;
         private XLRButton button8;
@@ -406,7 +412,7 @@ namespace PelnoNia.Reports
                 currentValue = value;
                 if (currentValue != null)
                 {
-                    textBoxAlarm.Text = Convert.ToString(currentValue);
+                    textBoxAlarm.Text = Convert.ToString(currentValue, displayFormat);
                     SetState();
                 }
             }
@@ -431,7 +437,7 @@ namespace PelnoNia.Reports
 
         /// <summary>
         /// Applies the pending operator to the accumulator and the displayed value; with None it
-        /// just loads the display. Convert.ToString of 15 gives "15", which SetState turns into
+        /// just loads the display. Formatting 15 gives "15", which SetState turns into
         /// "15,".
         /// </summary>
         private void ExecuteOperation()
@@ -439,28 +445,28 @@ namespace PelnoNia.Reports
             switch (lastOperation)
             {
                 case Operation.Divide:
-                    intermediateResult /= Convert.ToDecimal(textBoxAlarm.Text);
+                    intermediateResult /= Convert.ToDecimal(textBoxAlarm.Text, displayFormat);
                     break;
                 case Operation.And:
-                    intermediateResult *= Convert.ToDecimal(textBoxAlarm.Text);
+                    intermediateResult *= Convert.ToDecimal(textBoxAlarm.Text, displayFormat);
                     break;
                 case Operation.Minus:
-                    intermediateResult -= Convert.ToDecimal(textBoxAlarm.Text);
+                    intermediateResult -= Convert.ToDecimal(textBoxAlarm.Text, displayFormat);
                     break;
                 case Operation.Plus:
-                    intermediateResult += Convert.ToDecimal(textBoxAlarm.Text);
+                    intermediateResult += Convert.ToDecimal(textBoxAlarm.Text, displayFormat);
                     break;
                 case Operation.None:
-                    intermediateResult = Convert.ToDecimal(textBoxAlarm.Text);
+                    intermediateResult = Convert.ToDecimal(textBoxAlarm.Text, displayFormat);
                     break;
             }
-            String strDec = Convert.ToString(intermediateResult);
+            String strDec = Convert.ToString(intermediateResult, displayFormat);
             // Results longer than maxLength are cut, not rounded, and reparsed so the accumulator
             // matches what is shown.
             if (strDec.Length > maxLength)
             {
                 strDec = strDec.Substring(0, maxLength);
-                intermediateResult = Convert.ToDecimal(strDec);
+                intermediateResult = Convert.ToDecimal(strDec, displayFormat);
             }
             textBoxAlarm.Text = strDec;
             SetState();
@@ -665,12 +671,10 @@ namespace PelnoNia.Reports
                                     else currentValue = tmp;
                                     break;
                                 case "System.Double":
-                                    // Parsing uses the current culture, as do the Convert calls in
-                                    // ExecuteOperation.
-                                    currentValue = Convert.ToDouble(strValue);
+                                    currentValue = Convert.ToDouble(strValue, displayFormat);
                                     break;
                                 case "System.Decimal":
-                                    currentValue = Convert.ToDecimal(strValue);
+                                    currentValue = Convert.ToDecimal(strValue, displayFormat);
                                     break;
                             }
                         }
