@@ -64,6 +64,8 @@ namespace PelnoNia.Reports.Tests
 			DataTable loose = new DataTable("Loose");
 			SqlDataAdapter adapter = new SqlDataAdapter(new SqlCommand("SELECT * FROM orders"));
 			adapter.TableMappings.Add("Table", "Orders").ColumnMappings.Add("OrderNo", "Number");
+			adapter.MissingMappingAction = MissingMappingAction.Ignore;
+			adapter.MissingSchemaAction = MissingSchemaAction.AddWithKey;
 
 			XLReport report = new XLReport();
 			report.Template = "Orders.xls";
@@ -119,6 +121,8 @@ namespace PelnoNia.Reports.Tests
 			Assert.False(((Hashtable)loaded.Datasources["Loose"].DataSource).ContainsKey("DataSetName"));
 
 			Hashtable adapterInfo = (Hashtable)loaded.Datasources["Orders"].DataAdapter;
+			Assert.Equal(MissingMappingAction.Ignore, adapterInfo["MissingMappingAction"]);
+			Assert.Equal(MissingSchemaAction.AddWithKey, adapterInfo["MissingSchemaAction"]);
 			Assert.Equal("SELECT * FROM orders", ((Hashtable)adapterInfo["SelectCommand"])["CommandText"]);
 			Assert.Empty((Hashtable)adapterInfo["InsertCommand"]);
 			Hashtable tableMap = (Hashtable)((Hashtable)adapterInfo["TableMappings"])["TableMapping0"];

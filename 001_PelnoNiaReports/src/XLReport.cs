@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.Common;
 using System.Collections;
+using System.Globalization;
 using System.Drawing;
 using System.Drawing.Design;
 using System.Windows.Forms;
@@ -102,10 +103,11 @@ namespace PelnoNia.Reports
 
 			template = info.GetString("Template");
 			activeSheet = info.GetString("ActiveSheet");
-			dataExportMode = (DataExportModeConstants)info.GetValue("DataExportMode", typeof(DataExportModeConstants));
+			// Enums are saved as their int: Mono's SoapFormatter reads an enum of an ISerializable back as 0.
+			dataExportMode = (DataExportModeConstants)info.GetInt32("DataExportMode");
 			debug = info.GetBoolean("Debug");
 			displayAlerts = info.GetBoolean("DisplayAlerts");
-			excelInstance = (ExcelInstanceConstants)info.GetValue("ExcelInstance", typeof(ExcelInstanceConstants));
+			excelInstance = (ExcelInstanceConstants)info.GetInt32("ExcelInstance");
 			macroAfter = info.GetString("MacroAfter");
 			macroBefore = info.GetString("MacroBefore");
 			multisheetColumnName = info.GetString("MultisheetColumnName");
@@ -168,7 +170,7 @@ namespace PelnoNia.Reports
 				p.ParameterName = info.GetString("ParameterName" + i2.ToString());
 				// The type is read before the value, because the getter used for the value must
 				// match the type it was written with.
-				p.Type = (ParamTypes)info.GetValue("ParameterType" + i2.ToString(), typeof(ParamTypes));
+				p.Type = (ParamTypes)info.GetInt32("ParameterType" + i2.ToString());
 				
 				switch (p.Type)
 				{
@@ -191,11 +193,11 @@ namespace PelnoNia.Reports
 						break;
 
 					case ParamTypes.xlrDateTime:
-						p.Value = info.GetDateTime("ParameterValue" + i2.ToString());
+						p.Value = new DateTime(info.GetInt64("ParameterValue" + i2.ToString()));
 						break;
 
 					case ParamTypes.xlrDecimal:
-						p.Value = info.GetDecimal("ParameterValue" + i2.ToString());
+						p.Value = decimal.Parse(info.GetString("ParameterValue" + i2.ToString()), CultureInfo.InvariantCulture);
 						// A ParamTypes member with no case here leaves the value unread and Value
 						// at its default.
 						break;
@@ -596,10 +598,11 @@ namespace PelnoNia.Reports
 
 			info.AddValue("Template", template);
 			info.AddValue("ActiveSheet", activeSheet);
-			info.AddValue("DataExportMode", dataExportMode, typeof(DataExportModeConstants));
+			// Enums are saved as their int: Mono's SoapFormatter reads an enum of an ISerializable back as 0.
+			info.AddValue("DataExportMode", (int)dataExportMode);
 			info.AddValue("Debug", debug);
 			info.AddValue("DisplayAlerts", displayAlerts);
-			info.AddValue("ExcelInstance", excelInstance, typeof(ExcelInstanceConstants));
+			info.AddValue("ExcelInstance", (int)excelInstance);
 			info.AddValue("MacroAfter", macroAfter);
 			info.AddValue("MacroBefore", macroBefore);
 			info.AddValue("MultisheetColumnName", multisheetColumnName);
@@ -632,10 +635,14 @@ namespace PelnoNia.Reports
 			for (int i=0; i<xlParameters.Count; i++)
 			{
 				info.AddValue("ParameterName" + i.ToString(), xlParameters[i].ParameterName);
-				info.AddValue("ParameterType" + i.ToString(), xlParameters[i].Type, typeof(ParamTypes));
+				info.AddValue("ParameterType" + i.ToString(), (int)xlParameters[i].Type);
 				// Saved as an object. The deserializing constructor reads it back with a getter
 				// chosen by the type, so Value must be convertible to that type.
-				info.AddValue("ParameterValue" + i.ToString(), xlParameters[i].Value);
+				object value = xlParameters[i].Value;
+				// Mono's SoapFormatter cannot read a DateTime or a Decimal of an ISerializable back: they are saved as Ticks and as text.
+				if (value is DateTime) value = ((DateTime)value).Ticks;
+				else if (value is decimal) value = ((decimal)value).ToString(CultureInfo.InvariantCulture);
+				info.AddValue("ParameterValue" + i.ToString(), value);
 			}
 		}
 
