@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
@@ -124,6 +125,39 @@ namespace PelnoNia.Reports.Tests
 			return end < 0 ? book.Substring(start) : book.Substring(start, end - start);
 		}
 
+		/// <summary>
+		/// A column of a datasource's range in a saved report: its value in each data row, or, on a
+		/// master's row (">Orders ..."), that line as it is.
+		/// </summary>
+		private static string[] Column(string book, string alias, string column)
+		{
+			string[] lines = book.Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+			int start = Array.FindIndex(lines, line => line.StartsWith("#" + alias + "\t", StringComparison.Ordinal));
+			Assert.True(start >= 0, "no range " + alias);
+			int index = Array.IndexOf(lines[start + 1].Split('\t'), column);
+			return lines.Skip(start + 2).TakeWhile(line => !line.StartsWith("#") && !line.StartsWith("["))
+				.Select(line => line.StartsWith(">") ? line : line.Split('\t')[index]).ToArray();
+		}
+
+		/// <summary>
+		/// Checks that each item of a saved report's Items range stands under its own order's row,
+		/// and counts the items.
+		/// </summary>
+		private static int ItemsUnderTheirOrders(string book)
+		{
+			string order = null;
+			int count = 0;
+			foreach (string value in Column(book, "Items", "OrderNo"))
+				if (value.StartsWith(">Orders\t", StringComparison.Ordinal))
+					order = value + "\t";
+				else if (!value.StartsWith(">"))
+				{
+					Assert.Contains("\t" + value + "\t", order);
+					count++;
+				}
+			return count;
+		}
+
 		#endregion
 
 		[Fact]
@@ -162,9 +196,34 @@ namespace PelnoNia.Reports.Tests
 		}
 
 		[Fact]
-		public void ComplexReport4WritesEachCustomerWithItsOwnOrders()
+		public void QuickStartReportsThePickedCustomerAndTheOrdersItsGridShows()
+		{
+			UserControl page = Choose("frmQuickStart");
+			ComboBox combo = Field<ComboBox>(page, "customerComboBox");
+			Assert.Equal(12, combo.Items.Count);
+			combo.SelectedIndex = combo.FindStringExact("Blue Reef Outfitters");
+			DataGrid grid = Field<DataGrid>(page, "ordersDataGrid");
+			IList shown = ((CurrencyManager)page.BindingContext[grid.DataSource, grid.DataMember]).List;
+			Assert.Equal(new[] { "1560", "1560", "1560" }, shown.Cast<DataRowView>().Select(order => order["CustNo"].ToString()));
+
+			string book = Path.Combine(folder, "QuickStart.txt");
+			ReportOf(page).ReportBookName = book;
+			Click(page, "reportButton_Click");
+
+			string text = File.ReadAllText(book);
+			Assert.Equal(new[] { "Blue Reef Outfitters" }, Column(text, "Customers", "Company"));
+			Assert.Equal(new[] { "1560", "1560", "1560" }, Column(text, "Orders", "CustNo"));
+			Assert.Empty(reportBoxes.Texts);
+		}
+
+		[Fact]
+		public void ComplexReport4WritesEachCustomerWithItsOwnOrdersAndEachOrderWithItsOwnItems()
 		{
 			UserControl page = Choose("frmComplexReport4");
+			// A later customer and order are shown; the report is still of every customer.
+			ComboBox combo = Field<ComboBox>(page, "customerComboBox");
+			combo.SelectedIndex = combo.FindStringExact("Blue Reef Outfitters");
+			Field<CurrencyManager>(page, "ordersManager").Position = 2;
 			string book = Path.Combine(folder, "ComplexReport4.txt");
 			ReportOf(page).ReportBookName = book;
 
@@ -184,7 +243,32 @@ namespace PelnoNia.Reports.Tests
 					else
 						Assert.DoesNotContain(line, sheet);
 				}
+				Assert.Equal(data.Tables["Items"].Select().Count(item => data.Tables["Orders"].Select("CustNo = " + customer["CustNo"] + " AND OrderNo = " + item["OrderNo"]).Length > 0),
+					ItemsUnderTheirOrders(sheet));
 			}
+			Assert.Empty(reportBoxes.Texts);
+		}
+
+		[Fact]
+		public void MasterDetail1ShowsAndReportsEachOrdersItemsWithALaterCustomerPicked()
+		{
+			UserControl page = Choose("frmProMD1");
+			Field<ComboBox>(page, "customerComboBox").SelectedIndex = 3;
+			DataGrid ordersGrid = Field<DataGrid>(page, "ordersDataGrid");
+			CurrencyManager orders = (CurrencyManager)page.BindingContext[ordersGrid.DataSource, ordersGrid.DataMember];
+			orders.Position = 2;
+			DataGrid itemsGrid = Field<DataGrid>(page, "itemsDataGrid");
+			IList items = ((CurrencyManager)page.BindingContext[itemsGrid.DataSource, itemsGrid.DataMember]).List;
+			Assert.NotEmpty(items);
+			Assert.All(items.Cast<DataRowView>(), item => Assert.Equal(((DataRowView)orders.Current)["OrderNo"], item["OrderNo"]));
+
+			string book = Path.Combine(folder, "ProMD1.txt");
+			ReportOf(page).ReportBookName = book;
+			Click(page, "reportButton_Click");
+
+			DataTable customers = Field<DataTable>(page, "customersTable");
+			Assert.Equal(customers.Select().SelectMany(customer => customer.GetChildRows("ordersRelation")).Sum(order => order.GetChildRows("itemsRelation").Length),
+				ItemsUnderTheirOrders(File.ReadAllText(book)));
 			Assert.Empty(reportBoxes.Texts);
 		}
 
@@ -242,8 +326,10 @@ namespace PelnoNia.Reports.Tests
 			string text = File.ReadAllText(book);
 			DataSet data = Field<DataSet>(serialize, "dataSet");
 			Assert.Contains("StartDate = ", text);
-			foreach (DataRow customer in data.Tables["Customers"].Rows)
-				Assert.Contains(customer["Company"].ToString(), text);
+			// The report is of the customer the page shows, with its orders.
+			DataRow shown = ((DataRowView)serialize.BindingContext[data.Tables["Customers"]].Current).Row;
+			Assert.Equal(new[] { shown["Company"].ToString() }, Column(text, "Customers", "Company"));
+			Assert.Equal(shown.GetChildRows("ordersRelation").Select(order => order["OrderNo"].ToString()), Column(text, "Orders", "OrderNo"));
 			Assert.Empty(reportBoxes.Texts);
 		}
 
@@ -257,6 +343,7 @@ namespace PelnoNia.Reports.Tests
 			Field<RadioButton>(page, "modeCSV").Checked = true;
 			Click(page, "reportButton_Click");
 			Assert.Equal(DataExportModeConstants.xlrExportCSV, report.DataExportMode);
+			Assert.Contains("; data export mode: xlrExportCSV" + Environment.NewLine, File.ReadAllText(report.ReportBookName));
 
 			Field<RadioButton>(page, "modeVariant").Checked = true;
 			Click(page, "reportButton_Click");

@@ -242,6 +242,7 @@ namespace PelnoNia.Reports.Tests
 			CurrencyManager onScreen = (CurrencyManager)form[set, "Customers"];
 			CurrencyManager ordersOnScreen = (CurrencyManager)form[set, "Customers.ordersRelation"];
 			onScreen.Position = 1;
+			ordersOnScreen.Position = 1;
 
 			XLRDatasource customers = Source("Customers", set, "Customers", "CustomersRange");
 			XLRDatasource orders = Source("Orders", set, "Customers.ordersRelation", "OrdersRange", customers);
@@ -267,6 +268,8 @@ namespace PelnoNia.Reports.Tests
 			Assert.Equal(0, raised);
 			Assert.Equal(1, onScreen.Position);
 			Assert.Equal(new[] { 11, 13 }, ordersOnScreen.List.Cast<DataRowView>().Select(r => (int)r["OrderNo"]));
+			// The report made no manager of the form's for the items, under which Mono's would throw here.
+			onScreen.Position = 2;
 		}
 
 		[Fact]

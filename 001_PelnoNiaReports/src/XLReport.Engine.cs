@@ -10,8 +10,8 @@ namespace PelnoNia.Reports
 		/// <summary>
 		/// Creates the engine object with this component's settings, datasources and parameters.
 		/// clones gets one CurrencyManager per engine datasource, in the order they were added,
-		/// each over a copy of the datasource's data, so the engine never moves the form's own
-		/// bindings. The copies are kept in arrayClones until ClearClones.
+		/// each over a copy of the datasource's data and on the form's position, so the engine
+		/// never moves the form's own bindings. The copies are kept in arrayClones until ClearClones.
 		/// </summary>
 		private object CreateXLReportObject(ref ArrayList clones)
 		{
@@ -51,7 +51,12 @@ namespace PelnoNia.Reports
 					report.MultisheetSource = engineSource;
 
 				ds.CurrencyManager = (CurrencyManager)context[CloneSource(ds.DataSource), ds.DataMember];
+				// The engine walks a master from its first row, where a new copy's manager stands.
 				ds.MasterTimeBookmark = ds.CurrencyManager.Position;
+				// The copy then starts on the row the form shows, so the report is of that row. A list
+				// the form does not show gets no manager of the form's made for it.
+				if (context.Contains(ds.DataSource, ds.DataMember))
+					ds.CurrencyManager.Position = ((CurrencyManager)context[ds.DataSource, ds.DataMember]).Position;
 				clones.Add(ds.CurrencyManager);
 			}
 

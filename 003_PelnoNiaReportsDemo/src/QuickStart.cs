@@ -105,14 +105,14 @@ namespace PelnoNia.Reports.Demo
       // customerComboBox
       // 
       this.customerComboBox.BackColor = System.Drawing.SystemColors.Window;
-      this.customerComboBox.DataSource = this.dataSet;
-      this.customerComboBox.DisplayMember = "Customers.Company";
+      this.customerComboBox.DataSource = this.customersTable;
+      this.customerComboBox.DisplayMember = "Company";
       this.customerComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
       this.customerComboBox.Location = new System.Drawing.Point(16, 8);
       this.customerComboBox.Name = "customerComboBox";
       this.customerComboBox.Size = new System.Drawing.Size(264, 21);
       this.customerComboBox.TabIndex = 7;
-      this.customerComboBox.ValueMember = "Customers.CustNo";
+      this.customerComboBox.ValueMember = "CustNo";
       // 
       // dataSet
       // 
@@ -193,8 +193,7 @@ namespace PelnoNia.Reports.Demo
       // 
       this.customersDatasource.Alias = "Customers";
       this.customersDatasource.DataAdapter = this.customersDataAdapter;
-      this.customersDatasource.DataMember = "Customers";
-      this.customersDatasource.DataSource = this.dataSet;
+      this.customersDatasource.DataSource = this.customersTable;
       this.customersDatasource.Enabled = true;
       // 
       // customersDataAdapter
@@ -221,8 +220,8 @@ namespace PelnoNia.Reports.Demo
       // 
       this.ordersDatasource.Alias = "Orders";
       this.ordersDatasource.DataAdapter = this.ordersDataAdapter;
-      this.ordersDatasource.DataMember = "Customers.ordersRelation";
-      this.ordersDatasource.DataSource = this.dataSet;
+      this.ordersDatasource.DataMember = "ordersRelation";
+      this.ordersDatasource.DataSource = this.customersTable;
       this.ordersDatasource.Enabled = true;
       this.ordersDatasource.Range = "OrdersRange";
       // 
@@ -242,8 +241,8 @@ namespace PelnoNia.Reports.Demo
       this.ordersDataGrid.CaptionBackColor = System.Drawing.SystemColors.Control;
       this.ordersDataGrid.CaptionForeColor = System.Drawing.SystemColors.ActiveCaption;
       this.ordersDataGrid.CaptionText = "Orders";
-      this.ordersDataGrid.DataMember = "Customers.ordersRelation";
-      this.ordersDataGrid.DataSource = this.dataSet;
+      this.ordersDataGrid.DataMember = "ordersRelation";
+      this.ordersDataGrid.DataSource = this.customersTable;
       this.ordersDataGrid.FlatMode = true;
       this.ordersDataGrid.GridLineColor = System.Drawing.SystemColors.ControlDarkDark;
       this.ordersDataGrid.HeaderBackColor = System.Drawing.SystemColors.ActiveCaption;

@@ -71,36 +71,33 @@ namespace PelnoNia.Reports.Demo
          
 		   XLRDatasource dataSource = new XLRDatasource();
 		   dataSource.Alias      = "Customers";
-		   dataSource.DataSource = dataSet;
-		   dataSource.DataMember = "Customers";
+		   dataSource.DataSource = dataSet.Tables["Customers"];
 
 		   XLRDatasource dataSource1 = new XLRDatasource();
 		   dataSource1.Alias      = "Orders";
-		   dataSource1.DataSource = dataSet;
-		   dataSource1.DataMember = "Orders";
+		   dataSource1.DataSource = dataSet.Tables["Orders"];
 		   dataSource1.Range      = "OrdersRange";
 
 		   xlReport.Datasources.Add(dataSource);
          xlReport.Datasources.Add(dataSource1);
          xlReport.Template = FormMain.Templates + System.IO.Path.GetFileName(xlReport.Template) + "QuickStart.xls";
 
-         customersComboBox.DataSource    = dataSet;
-         // Naming the table in the path binds the combo to the same currency manager as
-         // BindingContext[dataSet, "Customers"], so picking a company moves customersManager.
-         customersComboBox.DisplayMember = "Customers.Company";
-         customersComboBox.ValueMember   = "Customers.CustNo"; ;
+         // Bound to the table itself, as Mono's list controls don't follow a "Table.Column"
+         // display member: the combo then shares customersManager, so picking a company moves it.
+         customersComboBox.DataSource    = dataSet.Tables["Customers"];
 
-         ordersDataGrid.DataSource = dataSet;
-         ordersDataGrid.DataMember = "Orders";
-         customersManager = this.BindingContext[dataSet, "Customers"] as CurrencyManager;
+         customersManager = this.BindingContext[dataSet.Tables["Customers"]] as CurrencyManager;
          customersManager.PositionChanged += new EventHandler(customers_PositionChanged);
          // The grid is bound to the same data source and member, so filtering this manager's
          // DataView also filters the grid.
-         ordersManager    = this.BindingContext[dataSet, "Orders"] as CurrencyManager;
+         ordersManager    = this.BindingContext[dataSet.Tables["Orders"]] as CurrencyManager;
          // PositionChanged does not fire for the starting position, so the handler is called once
          // here to filter the grid to the first customer. This needs at least one customer row,
          // since Current throws on an empty list.
          customers_PositionChanged(this, EventArgs.Empty);
+         // Bound once filtered: Mono's grid keeps the rows it was bound with, the filtered-out ones
+         // as "(null)", until the filter changes again.
+         ordersDataGrid.DataSource = dataSet.Tables["Orders"];
 		}
 
 		protected override void Dispose( bool disposing )

@@ -114,14 +114,14 @@ namespace PelnoNia.Reports.Demo
 			// customerComboBox
 			// 
 			this.customerComboBox.BackColor = System.Drawing.SystemColors.Window;
-		    this.customerComboBox.DataSource = this.dataSet;
-			this.customerComboBox.DisplayMember = "Customers.Company";
+		    this.customerComboBox.DataSource = this.customersTable;
+			this.customerComboBox.DisplayMember = "Company";
 			this.customerComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.customerComboBox.Location = new System.Drawing.Point(16, 8);
 			this.customerComboBox.Name = "customerComboBox";
 			this.customerComboBox.Size = new System.Drawing.Size(264, 21);
 			this.customerComboBox.TabIndex = 7;
-		    this.customerComboBox.ValueMember = "Customers.CustNo";
+		    this.customerComboBox.ValueMember = "CustNo";
 			// 
 			// dataSet
 			// 
@@ -198,8 +198,7 @@ namespace PelnoNia.Reports.Demo
 			// 
 			this.dsCustomers.Alias = "Customers";
 			this.dsCustomers.DataAdapter = this.customersDataAdapter;
-			this.dsCustomers.DataMember = "Customers";
-            this.dsCustomers.DataSource = this.dataSet;
+            this.dsCustomers.DataSource = this.customersTable;
 			this.dsCustomers.Enabled = true;
 			// 
 			// customersOleDbCommand
@@ -215,8 +214,8 @@ namespace PelnoNia.Reports.Demo
 			// 
 			this.dsOrders.Alias = "Orders";
 			this.dsOrders.DataAdapter = this.ordersDataAdapter;
-			this.dsOrders.DataMember = "Customers.ordersRelation";
-            this.dsOrders.DataSource = this.dataSet;
+			this.dsOrders.DataMember = "ordersRelation";
+            this.dsOrders.DataSource = this.customersTable;
 			this.dsOrders.Enabled = true;
             this.dsOrders.Range = "OrdersRange";
 			// 
@@ -232,8 +231,8 @@ namespace PelnoNia.Reports.Demo
 			this.ordersDataGrid.CaptionBackColor = System.Drawing.SystemColors.Control;
 			this.ordersDataGrid.CaptionForeColor = System.Drawing.SystemColors.ActiveCaption;
 			this.ordersDataGrid.CaptionText = "Orders";
-            this.ordersDataGrid.DataMember = "Customers.ordersRelation";
-			this.ordersDataGrid.DataSource = this.dataSet;
+            this.ordersDataGrid.DataMember = "ordersRelation";
+			this.ordersDataGrid.DataSource = this.customersTable;
 			this.ordersDataGrid.FlatMode = true;
 			this.ordersDataGrid.GridLineColor = System.Drawing.SystemColors.ControlDarkDark;
 			this.ordersDataGrid.HeaderBackColor = System.Drawing.SystemColors.ActiveCaption;

@@ -82,6 +82,12 @@ namespace PelnoNia.Reports.Demo {
             this.customersDataAdapter.Fill(this.dataSet, "Customers");
             this.ordersDataAdapter.Fill(this.dataSet, "Orders");
             this.itemsDataAdapter.Fill(this.dataSet, "Items");
+
+            // Mono's manager of "ordersRelation.itemsRelation" throws when the customer changes, so
+            // the items grid shows the items table, filtered to the order the orders grid shows.
+            CurrencyManager orders = (CurrencyManager)this.BindingContext[this.customersTable, "ordersRelation"];
+            orders.PositionChanged += new EventHandler(orders_PositionChanged);
+            orders_PositionChanged(orders, EventArgs.Empty);
         }
 
         /// <summary> 
@@ -151,14 +157,14 @@ namespace PelnoNia.Reports.Demo {
             // customerComboBox
             // 
             this.customerComboBox.BackColor = System.Drawing.SystemColors.Window;
-            this.customerComboBox.DataSource = this.dataSet;
-            this.customerComboBox.DisplayMember = "Customers.Company";
+            this.customerComboBox.DataSource = this.customersTable;
+            this.customerComboBox.DisplayMember = "Company";
             this.customerComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.customerComboBox.Location = new System.Drawing.Point(16, 8);
             this.customerComboBox.Name = "customerComboBox";
             this.customerComboBox.Size = new System.Drawing.Size(264, 21);
             this.customerComboBox.TabIndex = 7;
-            this.customerComboBox.ValueMember = "Customers.CustNo";
+            this.customerComboBox.ValueMember = "CustNo";
             // 
             // dataSet
             // 
@@ -269,8 +275,8 @@ namespace PelnoNia.Reports.Demo {
             this.ordersDataGrid.CaptionBackColor = System.Drawing.SystemColors.Control;
             this.ordersDataGrid.CaptionForeColor = System.Drawing.SystemColors.ActiveCaption;
             this.ordersDataGrid.CaptionText = "Orders";
-            this.ordersDataGrid.DataMember = "Customers.ordersRelation";
-            this.ordersDataGrid.DataSource = this.dataSet;
+            this.ordersDataGrid.DataMember = "ordersRelation";
+            this.ordersDataGrid.DataSource = this.customersTable;
             this.ordersDataGrid.FlatMode = true;
             this.ordersDataGrid.GridLineColor = System.Drawing.SystemColors.ControlDarkDark;
             this.ordersDataGrid.HeaderBackColor = System.Drawing.SystemColors.ActiveCaption;
@@ -302,8 +308,7 @@ namespace PelnoNia.Reports.Demo {
             // 
             this.customersDatasource.Alias = "Customers";
             this.customersDatasource.DataAdapter = this.customersDataAdapter;
-            this.customersDatasource.DataMember = "Customers";
-            this.customersDatasource.DataSource = this.dataSet;
+            this.customersDatasource.DataSource = this.customersTable;
             this.customersDatasource.Enabled = true;
             this.customersDatasource.Range = "CustomersRange";
             // 
@@ -311,8 +316,8 @@ namespace PelnoNia.Reports.Demo {
             // 
             this.ordersDatasource.Alias = "Orders";
             this.ordersDatasource.DataAdapter = this.ordersDataAdapter;
-            this.ordersDatasource.DataMember = "Customers.ordersRelation";
-            this.ordersDatasource.DataSource = this.dataSet;
+            this.ordersDatasource.DataMember = "ordersRelation";
+            this.ordersDatasource.DataSource = this.customersTable;
             this.ordersDatasource.Enabled = true;
             this.ordersDatasource.MasterSource = this.customersDatasource;
             this.ordersDatasource.Range = "OrdersRange";
@@ -321,8 +326,8 @@ namespace PelnoNia.Reports.Demo {
             // 
             this.itemsDatasource.Alias = "Items";
             this.itemsDatasource.DataAdapter = this.itemsDataAdapter;
-            this.itemsDatasource.DataMember = "Customers.ordersRelation.itemsRelation";
-            this.itemsDatasource.DataSource = this.dataSet;
+            this.itemsDatasource.DataMember = "ordersRelation.itemsRelation";
+            this.itemsDatasource.DataSource = this.customersTable;
             this.itemsDatasource.Enabled = true;
             this.itemsDatasource.MasterSource = this.ordersDatasource;
             this.itemsDatasource.Range = "ItemsRange";
@@ -341,8 +346,8 @@ namespace PelnoNia.Reports.Demo {
             this.itemsDataGrid.CaptionBackColor = System.Drawing.SystemColors.Control;
             this.itemsDataGrid.CaptionForeColor = System.Drawing.SystemColors.ActiveCaption;
             this.itemsDataGrid.CaptionText = "Items";
-            this.itemsDataGrid.DataMember = "Customers.ordersRelation.itemsRelation";
-            this.itemsDataGrid.DataSource = this.dataSet;
+            this.itemsDataGrid.DataMember = "";
+            this.itemsDataGrid.DataSource = this.itemsTable;
             this.itemsDataGrid.FlatMode = true;
             this.itemsDataGrid.GridLineColor = System.Drawing.SystemColors.ControlDarkDark;
             this.itemsDataGrid.HeaderBackColor = System.Drawing.SystemColors.ActiveCaption;
@@ -393,6 +398,13 @@ namespace PelnoNia.Reports.Demo {
             get {
                 return xlReport;
             }
+        }
+
+        private void orders_PositionChanged(object sender, EventArgs e) {
+            CurrencyManager orders = (CurrencyManager)sender;
+            // Moving to another customer, Mono leaves the orders without a position for a moment.
+            if (orders.Position >= 0)
+                itemsTable.DefaultView.RowFilter = "OrderNo = " + ((DataRowView)orders.Current)["OrderNo"];
         }
 
         private void reportButton_Click(object sender, System.EventArgs e) {

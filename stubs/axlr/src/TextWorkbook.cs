@@ -6,12 +6,14 @@
 //
 //   ; XL Report stand-in workbook           comment lines (only at the top of the file)
 //   ; template: /path/to/Template.xls
+//   ; data export mode: xlrExportDDE
 //   [Sheet1]                                a sheet starts; one [name] block per sheet
 //   Title = Sales by customer               a parameter, "name = value" (every sheet starts with them)
 //   #Customers	range=CustRange               a datasource's range starts: # alias, then tab-separated
 //                                           range=... and, for a detail, master=...
 //   CustNo	Company                         the header: the column names, tab-separated
-//   3051	Acme                                a data row, tab-separated, in view order
+//   3051	Acme                                a data row, tab-separated, in view order (without a
+//                                           range, the datasource's current row only)
 //   #Orders	range=OrdersRange	master=Customers
 //   OrderNo	CustNo
 //   >Customers	3051	Acme                    a master row (> master alias, then its values): the data
@@ -32,10 +34,11 @@ namespace axlr
 		private readonly StringBuilder text = new StringBuilder();
 		private readonly List<string> sheetNames = new List<string>();
 
-		internal TextWorkbook(string template)
+		internal TextWorkbook(string template, DataExportModeConstants dataExportMode)
 		{
 			text.Append("; XL Report stand-in workbook (a text file in place of an Excel workbook)\n");
 			text.Append("; template: ").Append(Clean(template)).Append('\n');
+			text.Append("; data export mode: ").Append(dataExportMode).Append('\n');
 		}
 
 		/// <summary>

@@ -180,7 +180,7 @@ namespace axlr
 					throw new ArgumentException("MultisheetSource is not a datasource of this report.");
 			}
 
-			run.Book = new TextWorkbook(Template);
+			run.Book = new TextWorkbook(Template, DataExportMode);
 			RunMacro(MacroBefore, "before the report");
 
 			if (run.Multisheet < 0)
@@ -336,7 +336,7 @@ namespace axlr
 						chain.Insert(0, run.Multisheet);
 
 					if (chain.Count == 0)
-						WriteRows(run.Book, manager, columns);
+						WriteRows(run.Book, ds, manager, columns);
 					else
 						WriteUnderMasters(run, chain, 0, i, columns);
 				}
@@ -373,7 +373,7 @@ namespace axlr
 					run.Book.MasterRow(run.Sources[master].Name, Values(manager.List[row], columns));
 
 				if (next == detail)
-					WriteRows(run.Book, run.Managers[detail], detailColumns);
+					WriteRows(run.Book, run.Sources[detail], run.Managers[detail], detailColumns);
 				else
 					WriteUnderMasters(run, chain, level + 1, detail, detailColumns);
 			}
@@ -407,9 +407,19 @@ namespace axlr
 			}
 		}
 
-		private static void WriteRows(TextWorkbook book, CurrencyManager manager, PropertyDescriptor[] columns)
+		/// <summary>
+		/// A datasource with a Range lists its rows in view; one without fills a template's single
+		/// cells, so it gives its current row only.
+		/// </summary>
+		private static void WriteRows(TextWorkbook book, EngineDatasource ds, CurrencyManager manager, PropertyDescriptor[] columns)
 		{
 			IList list = manager.List;
+			if (ds.Range.Trim() == "")
+			{
+				if (manager.Position >= 0 && manager.Position < list.Count)
+					book.Row(Values(list[manager.Position], columns));
+				return;
+			}
 			for (int row = 0; row < list.Count; row++)
 				book.Row(Values(list[row], columns));
 		}
