@@ -195,18 +195,21 @@ namespace PelnoNia.Reports.Tests
 			Assert.Empty(demoBoxes.Texts);
 		}
 
-		[Fact]
-		public void QuickStartReportsThePickedCustomerAndTheOrdersItsGridShows()
+		// Quick start in code picks its orders by a filter on the form's view.
+		[Theory]
+		[InlineData("frmQuickStart", "customerComboBox")]
+		[InlineData("frmQuickStart2", "customersComboBox")]
+		public void QuickStartReportsThePickedCustomerAndTheOrdersItsGridShows(string subForm, string comboBox)
 		{
-			UserControl page = Choose("frmQuickStart");
-			ComboBox combo = Field<ComboBox>(page, "customerComboBox");
+			UserControl page = Choose(subForm);
+			ComboBox combo = Field<ComboBox>(page, comboBox);
 			Assert.Equal(12, combo.Items.Count);
 			combo.SelectedIndex = combo.FindStringExact("Blue Reef Outfitters");
 			DataGrid grid = Field<DataGrid>(page, "ordersDataGrid");
 			IList shown = ((CurrencyManager)page.BindingContext[grid.DataSource, grid.DataMember]).List;
 			Assert.Equal(new[] { "1560", "1560", "1560" }, shown.Cast<DataRowView>().Select(order => order["CustNo"].ToString()));
 
-			string book = Path.Combine(folder, "QuickStart.txt");
+			string book = Path.Combine(folder, subForm + ".txt");
 			ReportOf(page).ReportBookName = book;
 			Click(page, "reportButton_Click");
 

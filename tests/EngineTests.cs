@@ -197,7 +197,7 @@ namespace PelnoNia.Reports.Tests
 		#endregion
 
 		[Fact]
-		public void ReportWritesEveryRowOfAFlatDatasourceAndLeavesTheFormsBindingsAlone()
+		public void ReportWritesTheRowsTheFormShowsOfAFlatDatasourceAndLeavesTheFormsBindingsAlone()
 		{
 			DataSet set = Shop(false);
 			DataTable customers = set.Tables["Customers"];
@@ -210,7 +210,9 @@ namespace PelnoNia.Reports.Tests
 			report.MacroBefore = "Prepare";
 			string console = Run(report.Report);
 
-			Assert.Equal(AllCustomers, OnlySheet(book, "List"));
+			// The copy keeps the form's filter.
+			string[] shown = { "#Customers\trange=CustomersRange", "CustNo\tCompany", "2\tBeta", "3\tGamma" };
+			Assert.Equal(shown, OnlySheet(book, "List"));
 			Assert.Contains("report saved to " + book, console);
 			Assert.Contains("'Prepare'", console);
 
@@ -227,7 +229,7 @@ namespace PelnoNia.Reports.Tests
 			try
 			{
 				Assert.Equal(Path.GetFullPath(Path.GetTempPath()).TrimEnd(Path.DirectorySeparatorChar), Path.GetDirectoryName(saved));
-				Assert.Equal(AllCustomers, OnlySheet(saved, "Sheet1"));
+				Assert.Equal(shown, OnlySheet(saved, "Sheet1"));
 			}
 			finally
 			{

@@ -56,7 +56,13 @@ namespace PelnoNia.Reports
 				// The copy then starts on the row the form shows, so the report is of that row. A list
 				// the form does not show gets no manager of the form's made for it.
 				if (context.Contains(ds.DataSource, ds.DataMember))
-					ds.CurrencyManager.Position = ((CurrencyManager)context[ds.DataSource, ds.DataMember]).Position;
+				{
+					CurrencyManager shown = (CurrencyManager)context[ds.DataSource, ds.DataMember];
+					// The copy's view also keeps the form's filter, so it holds the rows the form shows.
+					if (shown.List is DataView && ds.CurrencyManager.List is DataView)
+						(ds.CurrencyManager.List as DataView).RowFilter = (shown.List as DataView).RowFilter;
+					ds.CurrencyManager.Position = shown.Position;
+				}
 				clones.Add(ds.CurrencyManager);
 			}
 
