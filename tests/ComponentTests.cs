@@ -215,6 +215,9 @@ namespace PelnoNia.Reports.Tests
 			}
 
 			p.Value = new DateTime(2024, 1, 1);
+			XLRParameter clone = (XLRParameter)p.Clone();
+			Assert.Equal(ParamTypes.xlrDateTime, clone.Type);
+			Assert.Equal(new DateTime(2024, 1, 1), clone.Value);
 			p.Type = ParamTypes.xlrBoolean;
 			Assert.Null(p.Value);
 		}

@@ -316,6 +316,16 @@ namespace PelnoNia.Reports.Tests
 					Calculate(typeof(decimal), out display, "2", ",", "5", "+", "1", "=");
 					Assert.Equal("3,5", display);
 				}
+
+				// Division by zero and an integer beyond Int64 are reported, not thrown out of the click.
+				using (MessageBoxCloser closer = new MessageBoxCloser())
+				{
+					string display;
+					Calculate(typeof(decimal), out display, "5", "/", "0", "=");
+					Assert.Equal("0,", display);
+					Assert.Null(Calculate(typeof(long), Enumerable.Repeat("9", 20).Concat(new[] { "OK" }).ToArray()));
+					Assert.Equal(2, closer.Texts.Count);
+				}
 			}
 			finally
 			{

@@ -77,11 +77,13 @@ namespace PelnoNia.Reports
     /// </summary>
     private void OpenBrowser(string strURL)
     {
-      Process process = new Process();    
-      process.StartInfo.FileName = strURL;
-      process.StartInfo.UseShellExecute = true;
-      process.StartInfo.RedirectStandardOutput = false;
-      process.Start();
+      using (Process process = new Process())
+      {
+        process.StartInfo.FileName = strURL;
+        process.StartInfo.UseShellExecute = true;
+        process.StartInfo.RedirectStandardOutput = false;
+        process.Start();
+      }
     }
     
     private void linkLabel1_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)

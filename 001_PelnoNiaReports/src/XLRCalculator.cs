@@ -28,7 +28,8 @@ namespace PelnoNia.Reports
         public event XLRClickOK OnClickOK;
 
         /// <summary>
-        /// Longest display text: digit entry stops at 23 characters and results are cut to 23.
+        /// Longest display text: digit entry stops at 23 characters and results
+        /// are cut to 23, their integer digits kept.
         /// </summary>
         private const int maxLength = 23;
 
@@ -442,30 +443,41 @@ namespace PelnoNia.Reports
         /// </summary>
         private void ExecuteOperation()
         {
-            switch (lastOperation)
+            try
             {
-                case Operation.Divide:
-                    intermediateResult /= Convert.ToDecimal(textBoxAlarm.Text, displayFormat);
-                    break;
-                case Operation.And:
-                    intermediateResult *= Convert.ToDecimal(textBoxAlarm.Text, displayFormat);
-                    break;
-                case Operation.Minus:
-                    intermediateResult -= Convert.ToDecimal(textBoxAlarm.Text, displayFormat);
-                    break;
-                case Operation.Plus:
-                    intermediateResult += Convert.ToDecimal(textBoxAlarm.Text, displayFormat);
-                    break;
-                case Operation.None:
-                    intermediateResult = Convert.ToDecimal(textBoxAlarm.Text, displayFormat);
-                    break;
+                switch (lastOperation)
+                {
+                    case Operation.Divide:
+                        intermediateResult /= Convert.ToDecimal(textBoxAlarm.Text, displayFormat);
+                        break;
+                    case Operation.And:
+                        intermediateResult *= Convert.ToDecimal(textBoxAlarm.Text, displayFormat);
+                        break;
+                    case Operation.Minus:
+                        intermediateResult -= Convert.ToDecimal(textBoxAlarm.Text, displayFormat);
+                        break;
+                    case Operation.Plus:
+                        intermediateResult += Convert.ToDecimal(textBoxAlarm.Text, displayFormat);
+                        break;
+                    case Operation.None:
+                        intermediateResult = Convert.ToDecimal(textBoxAlarm.Text, displayFormat);
+                        break;
+                }
+            }
+            catch (ArithmeticException ex)
+            {
+                // Division by zero or a result beyond Decimal is shown, and the step is not
+                // applied: the accumulator and the display stay as they were.
+                MessageBox.Show(ex.Message, "XL Report.NET", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
             }
             String strDec = Convert.ToString(intermediateResult, displayFormat);
-            // Results longer than maxLength are cut, not rounded, and reparsed so the accumulator
-            // matches what is shown.
+            // Results longer than maxLength lose fraction digits, cut, not rounded, and are reparsed
+            // so the accumulator matches what is shown; integer digits are never cut.
+            int integerLength = strDec.IndexOf(',') < 0 ? strDec.Length : strDec.IndexOf(',');
             if (strDec.Length > maxLength)
             {
-                strDec = strDec.Substring(0, maxLength);
+                strDec = strDec.Substring(0, Math.Max(maxLength, integerLength));
                 intermediateResult = Convert.ToDecimal(strDec, displayFormat);
             }
             textBoxAlarm.Text = strDec;
@@ -666,7 +678,17 @@ namespace PelnoNia.Reports
                                     // and "0,5" gives 0 and so null.
                                     int nComma = strValue.IndexOf(",");
                                     if (nComma >= 0) strValue = strValue.Substring(0, nComma);
-                                    long tmp = Convert.ToInt64(strValue);
+                                    long tmp;
+                                    try
+                                    {
+                                        tmp = Convert.ToInt64(strValue);
+                                    }
+                                    catch (OverflowException ex)
+                                    {
+                                        // Beyond Int64: shown, and Value stays as it was.
+                                        MessageBox.Show(ex.Message, "XL Report.NET", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                        break;
+                                    }
                                     if (tmp == 0) currentValue = null;
                                     else currentValue = tmp;
                                     break;

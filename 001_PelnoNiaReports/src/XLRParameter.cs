@@ -151,8 +151,9 @@ namespace PelnoNia.Reports
 		public object Clone()
 		{
 			XLRParameter prm = new XLRParameter();
-			prm.Value = parameterValue;
+			// Type first: its setter clears Value.
 			prm.Type = parameterType;
+			prm.Value = parameterValue;
 			prm.ParameterName = parameterName;
 			return prm;
 		}
