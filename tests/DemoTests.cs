@@ -189,8 +189,15 @@ namespace PelnoNia.Reports.Tests
 
 				XLReport report = ReportOf(page);
 				if (report != null)
+				{
+					// Its own template; Quick start in code shares Quick start's.
+					Assert.StartsWith(Path.GetFileNameWithoutExtension(report.Template), page.GetType().Name);
 					foreach (XLRDatasource source in report.Datasources)
 						Assert.True(TableOf(source).Rows.Count > 0, subForm + ": " + source.Alias + " is empty");
+				}
+				foreach (DataGrid grid in page.Controls.Find("ordersDataGrid", true))
+					if (grid.DataSource != null)
+						Assert.True(page.BindingContext[grid.DataSource, grid.DataMember].GetItemProperties().Find("ItemsTotal", false) != null, subForm + ": the orders grid shows no orders");
 			}
 			Assert.Empty(demoBoxes.Texts);
 		}
@@ -249,6 +256,22 @@ namespace PelnoNia.Reports.Tests
 				Assert.Equal(data.Tables["Items"].Select().Count(item => data.Tables["Orders"].Select("CustNo = " + customer["CustNo"] + " AND OrderNo = " + item["OrderNo"]).Length > 0),
 					ItemsUnderTheirOrders(sheet));
 			}
+			Assert.Empty(reportBoxes.Texts);
+		}
+
+		[Fact]
+		public void ComplexReport1GivesEachCustomerASheet()
+		{
+			UserControl page = Choose("frmComplexReport1");
+			string book = Path.Combine(folder, "ComplexReport1.txt");
+			ReportOf(page).ReportBookName = book;
+
+			Click(page, "reportButton_Click");
+
+			string text = File.ReadAllText(book);
+			DataRowCollection customers = Field<DataTable>(page, "customersTable").Rows;
+			for (int i = 0; i < customers.Count; i++)
+				Assert.Equal(new[] { customers[i]["Company"].ToString() }, Column(Sheet(text, "Sheet" + (i + 1)), "Customers", "Company"));
 			Assert.Empty(reportBoxes.Texts);
 		}
 

@@ -30,7 +30,7 @@ INSERT INTO DemoItems VALUES (27, 'Pivot table 4', 'The customers'' orders are s
 INSERT INTO DemoItems VALUES (28, 'Pivot table 5', 'The customers'' orders are sent to the source range of a pivot table in template Pivot5, which summarises them.', 'frmPivot5', 0);
 INSERT INTO DemoItems VALUES (29, 'Excel macro 1', 'Template macros run before and after the whole report: XLReport.MacroBefore and XLReport.MacroAfter name them.', 'frmExcelMacro1', 0);
 INSERT INTO DemoItems VALUES (30, 'Excel macro 2', 'Template macros run before and after the orders fill their range: XLRDatasource.MacroBefore and XLRDatasource.MacroAfter name them.', 'frmExcelMacro2', 0);
-INSERT INTO DemoItems VALUES (31, 'Complex report 1', 'Three levels of master-detail: customers, their orders and the items of each order, with a new sheet for each item of the selected order.', 'frmComplexReport1', 0);
+INSERT INTO DemoItems VALUES (31, 'Complex report 1', 'Three levels of master-detail: customers, their orders and the items of each order, with a new sheet for each customer.', 'frmComplexReport1', 0);
 INSERT INTO DemoItems VALUES (32, 'Complex report 2', 'Three levels of master-detail: customers, orders through ordersRelation and items through itemsRelation.', 'frmComplexReport2', 0);
 INSERT INTO DemoItems VALUES (33, 'Complex report 3', 'Customers, orders and items, the datasources bound to the customers table and its relations.', 'frmComplexReport3', 0);
 INSERT INTO DemoItems VALUES (34, 'Complex report 4', 'One sheet per customer, named after the company; the orders and items under each are picked in the AfterMasterMoveNext event.', 'frmComplexReport4', 0);

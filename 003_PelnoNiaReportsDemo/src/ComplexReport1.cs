@@ -278,7 +278,7 @@ namespace PelnoNia.Reports.Demo
 			this.xlReport.Datasources.Add(this.customersDatasource);
 			this.xlReport.Datasources.Add(this.ordersDatasource);
 			this.xlReport.Datasources.Add(this.itemsDatasource);
-			this.xlReport.MultisheetSource = this.itemsDatasource;
+			this.xlReport.MultisheetSource = this.customersDatasource;
 			this.xlReport.Template = "..\\Templates\\ComplexReport1.xls";
 			this.xlReport.BindingContext = this.BindingContext;
 			// 

@@ -341,6 +341,8 @@ namespace PelnoNia.Reports.Demo
 
 				myAdapterStandard.Fill     (dataSet, "DemoItemsStandard");
 				myAdapterProfessional.Fill (dataSet, "DemoItemsProfessional");
+				// The lists are read: the pages open connections of their own.
+				oleDbConnection.Close();
 			}
 			catch (System.Exception ex)
 			{
@@ -1120,11 +1122,13 @@ namespace PelnoNia.Reports.Demo
 		/// </summary>
 		public static void OpenBrowser(string strURL)
 		{
-			Process process  = new Process();
-			process.StartInfo.FileName = strURL;
-			process.StartInfo.UseShellExecute = true;
-			process.StartInfo.RedirectStandardOutput = false;
-			process.Start();
+			using (Process process  = new Process())
+			{
+				process.StartInfo.FileName = strURL;
+				process.StartInfo.UseShellExecute = true;
+				process.StartInfo.RedirectStandardOutput = false;
+				process.Start();
+			}
 		}
 
 		private void FormMain_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
@@ -1218,12 +1222,12 @@ namespace PelnoNia.Reports.Demo
 
 		private void splitter1_SplitterMoved(object sender, System.Windows.Forms.SplitterEventArgs e)
 		{
-			frmUserControl.SetBounds(0,0,formContainer.Width, formContainer.Height);
+			if (frmUserControl !=null) frmUserControl.SetBounds(0,0,formContainer.Width, formContainer.Height);
 		}
 
 		private void splitterX_SplitterMoved(object sender, System.Windows.Forms.SplitterEventArgs e)
 		{
-			frmUserControl.SetBounds(0,0,formContainer.Width, formContainer.Height);
+			if (frmUserControl !=null) frmUserControl.SetBounds(0,0,formContainer.Width, formContainer.Height);
 		}
 	}
 }

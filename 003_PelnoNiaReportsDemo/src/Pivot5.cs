@@ -149,7 +149,7 @@ namespace PelnoNia.Reports.Demo
 			this.ordersDataGrid.CaptionForeColor = System.Drawing.SystemColors.ActiveCaption;
 			this.ordersDataGrid.CaptionText = "Orders";
 			this.ordersDataGrid.DataMember = "";
-			this.ordersDataGrid.DataSource = this.customersTable;
+			this.ordersDataGrid.DataSource = this.resultsTable;
 			this.ordersDataGrid.FlatMode = true;
 			this.ordersDataGrid.GridLineColor = System.Drawing.SystemColors.ControlDarkDark;
 			this.ordersDataGrid.HeaderBackColor = System.Drawing.SystemColors.ActiveCaption;

@@ -200,8 +200,8 @@ namespace PelnoNia.Reports.Demo
 			try
 			{
 				SoapFormatter formatter = new SoapFormatter(); 
-				FileStream stream = File.OpenRead(Path.GetDirectoryName(FormMain.Database) + @"\dataset.xml");
-				dataSet = (DataSet)formatter.Deserialize(stream); 
+				using (FileStream stream = File.OpenRead(Path.GetDirectoryName(FormMain.Database) + @"\dataset.xml"))
+					dataSet = (DataSet)formatter.Deserialize(stream); 
 
 				if (dataSet != null)
 				{
@@ -212,10 +212,9 @@ namespace PelnoNia.Reports.Demo
 					this.ordersDataGrid.DataMember = "ordersRelation";
 					this.ordersDataGrid.DataSource = dataSet.Tables["Customers"];
 				}
-				stream.Close();
 			
-				stream = File.OpenRead(Path.GetDirectoryName(FormMain.Database) + @"\xlreport.xml");
-				xlReport = (XLReport)formatter.Deserialize(stream); 
+				using (FileStream stream = File.OpenRead(Path.GetDirectoryName(FormMain.Database) + @"\xlreport.xml"))
+					xlReport = (XLReport)formatter.Deserialize(stream); 
 
 				if (xlReport != null)
 				{
@@ -340,7 +339,6 @@ namespace PelnoNia.Reports.Demo
 						}
 					}
 				}
-				stream.Close();
 
 				this.deserializeButton.Enabled = false;
 				this.templateButton.Enabled = true;

@@ -361,16 +361,16 @@ namespace PelnoNia.Reports.Demo
       try
       {
         // Serialization - SOAP format
-        FileStream soap = File.Create(Path.GetDirectoryName(FormMain.Database)+@"\dataset.xml");
         SoapFormatter formatter = new SoapFormatter();
-        formatter.Serialize(soap, dataSet);
-        soap.Close();
-        soap = File.Create(Path.GetDirectoryName(FormMain.Database)+@"\xlreport.xml");
-        // Stamped just before serializing, so the saved report carries the save time as its
-        // StartDate.
-        startDateParameter.Value = DateTime.Now;
-        formatter.Serialize(soap, xlReport);
-        soap.Close();
+        using (FileStream soap = File.Create(Path.GetDirectoryName(FormMain.Database)+@"\dataset.xml"))
+          formatter.Serialize(soap, dataSet);
+        using (FileStream soap = File.Create(Path.GetDirectoryName(FormMain.Database)+@"\xlreport.xml"))
+        {
+          // Stamped just before serializing, so the saved report carries the save time as its
+          // StartDate.
+          startDateParameter.Value = DateTime.Now;
+          formatter.Serialize(soap, xlReport);
+        }
         MessageBox.Show("The serialization is completed. Look a demo Deserialize report.", "XL Report Demo", MessageBoxButtons.OK, MessageBoxIcon.Information);
       }
       finally
