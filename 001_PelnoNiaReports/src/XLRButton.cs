@@ -14,9 +14,9 @@ namespace PelnoNia.Reports
             // Base painting runs first so the gradient, drawn at alpha 64, tints the caption and
             // border rather than hiding them.
             base.OnPaint(pe);
-            Color cb = Color.FromArgb(64, Color.LightGreen);
-            Color color = Color.FromArgb(64, Color.DarkBlue);
-            Brush brush = new System.Drawing.Drawing2D.LinearGradientBrush(this.ClientRectangle, cb, color, 10F);
+            Color startColor = Color.FromArgb(64, Color.LightGreen);
+            Color endColor = Color.FromArgb(64, Color.DarkBlue);
+            Brush brush = new System.Drawing.Drawing2D.LinearGradientBrush(this.ClientRectangle, startColor, endColor, 10F);
             pe.Graphics.FillRectangle(brush, this.ClientRectangle);
             brush.Dispose();
         }

@@ -541,15 +541,14 @@ namespace PelnoNia.Reports
                         // giving "123,"; after ',' it is appended, giving "12,3".
                         if (textBoxAlarm.Text.Length < maxLength)
                         {
-                            string strNumber = (sender as Button).Text;
                             if (isComma)
-                                textBoxAlarm.Text = textBoxAlarm.Text + strNumber;
+                                textBoxAlarm.Text = textBoxAlarm.Text + number;
                             else
                             {
                                 string strText = textBoxAlarm.Text.Substring(0, textBoxAlarm.Text.Length - 1);
                                 // A lone zero is replaced, so "0," plus 7 gives "7,".
-                                if (strText == "0") textBoxAlarm.Text = strNumber + ",";
-                                else textBoxAlarm.Text = strText + strNumber + ",";
+                                if (strText == "0") textBoxAlarm.Text = number + ",";
+                                else textBoxAlarm.Text = strText + number + ",";
                             }
                         }
                         break;
@@ -663,8 +662,7 @@ namespace PelnoNia.Reports
                         }
                         break;
                     case "OK":
-                        string strValue;
-                        strValue = textBoxAlarm.Text;
+                        string strValue = textBoxAlarm.Text;
                         // The trailing ',' is dropped first, so an entry of zero compares equal to
                         // "0" and yields null.
                         if (strValue[strValue.Length - 1] == ',') strValue = strValue.Substring(0, strValue.Length - 1);

@@ -42,9 +42,9 @@ namespace PelnoNia.Reports
 			{
 				// The argument is trimmed but the stored names are not, and the match is
 				// case-sensitive. A null name throws.
-				foreach(XLRParameter prmeter in this.List)
-					if (prmeter.ParameterName == parameterName.Trim())
-						return prmeter;
+				foreach(XLRParameter parameter in this.List)
+					if (parameter.ParameterName == parameterName.Trim())
+						return parameter;
 				
 				return null;
 			}

@@ -21,9 +21,9 @@ namespace PelnoNia.Reports
 		{
             // Only items not yet in the collection are added. A duplicate name makes Add show an
             // error and return null, and that item is then left out.
-            foreach ( XLRParameter i2 in value )
-				if ( ((XLRParameterCollection)editValue).IndexOf(i2) == -1 )
-							((XLRParameterCollection)editValue).Add(i2);
+            foreach ( XLRParameter parameter in value )
+				if ( ((XLRParameterCollection)editValue).IndexOf(parameter) == -1 )
+							((XLRParameterCollection)editValue).Add(parameter);
 
 			return editValue;
 		}
@@ -33,13 +33,11 @@ namespace PelnoNia.Reports
 			CollectionEditor.CollectionForm frm = base.CreateCollectionForm();
 			frm.Text = "Parameter Collection Editor";
 
-			Form f = frm;
 			// Controls are matched by their designer names. A name not listed here is left
 			// unchanged.
-			foreach ( Control c in f.Controls )
+			foreach ( Control c in frm.Controls )
 			{
-				string s = c.Name;
-				switch ( s )
+				switch ( c.Name )
 				{
 					case "helpButton":
 						c.Visible = false;
@@ -84,7 +82,7 @@ namespace PelnoNia.Reports
 						break;
 				}
 			}
-			f.FormBorderStyle = FormBorderStyle.FixedDialog;
+			frm.FormBorderStyle = FormBorderStyle.FixedDialog;
 			return frm;
 		}
     }

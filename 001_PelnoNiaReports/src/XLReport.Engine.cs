@@ -19,10 +19,10 @@ namespace PelnoNia.Reports
 
 			report.ActiveSheet = activeSheet;
 			// The two enumerations list the same modes in the same order.
-			report.DataExportMode = (axlr.DataExportModeConstants)(int)dataExportMode;
+			report.DataExportMode = (axlr.DataExportModeConstants)dataExportMode;
 			report.Debug = debug;
 			report.DisplayAlerts = displayAlerts;
-			report.ExcelInstance = (axlr.ExcelInstanceConstants)(int)excelInstance;
+			report.ExcelInstance = (axlr.ExcelInstanceConstants)excelInstance;
 			report.MacroAfter = macroAfter;
 			report.MacroBefore = macroBefore;
 			report.MultisheetColumnName = multisheetColumnName;

@@ -255,8 +255,8 @@ namespace PelnoNia.Reports
 			{
 				MasterDetailEventArgs sources =
 					new MasterDetailEventArgs(
-					this.xlDatasources[((axlr.IXLRDatasource)master).Name],
-					this.xlDatasources[((axlr.IXLRDatasource)detail).Name]);
+					this.xlDatasources[master.Name],
+					this.xlDatasources[detail.Name]);
 
 				// The handler and the range checks run only when the master's table has no child
 				// relations; otherwise the event is not raised at all. The cast assumes the
@@ -266,19 +266,19 @@ namespace PelnoNia.Reports
 					// When the master position equals the stored bookmark, the master is rewound
 					// to row 0, its empty range is checked, and the bookmark is reset to -1, which
 					// no position can match.
-					if (xlDatasources[((axlr.IXLRDatasource)master).Name].MasterTimeBookmark == sources.MasterCurrencyManager.Position)
+					if (xlDatasources[master.Name].MasterTimeBookmark == sources.MasterCurrencyManager.Position)
 					{
 						sources.MasterCurrencyManager.Position = 0;
 
-						xlDatasources[((axlr.IXLRDatasource)master).Name].CheckEmptyRange();
-						xlDatasources[((axlr.IXLRDatasource)master).Name].MasterTimeBookmark = -1;
+						xlDatasources[master.Name].CheckEmptyRange();
+						xlDatasources[master.Name].MasterTimeBookmark = -1;
 					}
 					
 					AfterMasterMoveNext(this, sources);
 
 					// The detail's empty range is checked after the user handler, so a handler
 					// that changes the detail's data is taken into account.
-					xlDatasources[((axlr.IXLRDatasource)detail).Name].CheckEmptyRange();
+					xlDatasources[detail.Name].CheckEmptyRange();
 				}
 			}
 		}
@@ -664,20 +664,20 @@ namespace PelnoNia.Reports
 			info.AddValue("Enabled" + index.ToString(), ds.Enabled);
 
 			info.AddValue("DataMember" + index.ToString(), ds.DataMember);
-			Hashtable InfoDataSource = new Hashtable();
+			Hashtable infoDataSource = new Hashtable();
 			if (ds.DataSource is DataSet)
 			{
-				InfoDataSource.Add("Type", typeof(DataSet));
-				InfoDataSource.Add("DataSetName", (ds.DataSource as DataSet).DataSetName);
+				infoDataSource.Add("Type", typeof(DataSet));
+				infoDataSource.Add("DataSetName", (ds.DataSource as DataSet).DataSetName);
 			}
 			else if (ds.DataSource is DataTable)
 			{
-				InfoDataSource.Add("Type", typeof(DataTable));
-				InfoDataSource.Add("TableName", (ds.DataSource as DataTable).TableName);
+				infoDataSource.Add("Type", typeof(DataTable));
+				infoDataSource.Add("TableName", (ds.DataSource as DataTable).TableName);
 				if ((ds.DataSource as DataTable).DataSet != null)
-					InfoDataSource.Add("DataSetName", (ds.DataSource as DataTable).DataSet.DataSetName);
+					infoDataSource.Add("DataSetName", (ds.DataSource as DataTable).DataSet.DataSetName);
 			}
-			info.AddValue("DataSource" + index.ToString(), InfoDataSource, typeof(Hashtable));
+			info.AddValue("DataSource" + index.ToString(), infoDataSource, typeof(Hashtable));
 
 			// Only the master's alias is stored; the deserializing constructor turns it back into
 			// a reference after loading all datasources.
@@ -686,17 +686,17 @@ namespace PelnoNia.Reports
 			else
 				info.AddValue("MasterSource" + index.ToString(), "");
 
-			Hashtable Dataadapter = new Hashtable();
+			Hashtable infoAdapter = new Hashtable();
 			// Only DbDataAdapter subclasses are described. For other adapters, an empty table is
 			// saved.
 			if (ds.DataAdapter is DbDataAdapter)
 			{
 				DbDataAdapter dbAdapter = ds.DataAdapter as DbDataAdapter;
 
-				Dataadapter.Add("AcceptChangesDuringFill", dbAdapter.AcceptChangesDuringFill);
-				Dataadapter.Add("MissingMappingAction", dbAdapter.MissingMappingAction);
-				Dataadapter.Add("MissingSchemaAction", dbAdapter.MissingSchemaAction);
-				Dataadapter.Add("ContinueUpdateOnError", dbAdapter.ContinueUpdateOnError);
+				infoAdapter.Add("AcceptChangesDuringFill", dbAdapter.AcceptChangesDuringFill);
+				infoAdapter.Add("MissingMappingAction", dbAdapter.MissingMappingAction);
+				infoAdapter.Add("MissingSchemaAction", dbAdapter.MissingSchemaAction);
+				infoAdapter.Add("ContinueUpdateOnError", dbAdapter.ContinueUpdateOnError);
 			
 				Hashtable mapping = new Hashtable();
 
@@ -726,16 +726,16 @@ namespace PelnoNia.Reports
 					mapping.Add("TableMapping"+j.ToString(), tablemap);
 				}
 
-				Dataadapter.Add("TableMappings", mapping);
+				infoAdapter.Add("TableMappings", mapping);
 
 				// commands
 
-				Dataadapter.Add("SelectCommand", GetObjectCommand((ds.DataAdapter as IDbDataAdapter).SelectCommand));
-				Dataadapter.Add("DeleteCommand", GetObjectCommand((ds.DataAdapter as IDbDataAdapter).DeleteCommand));
-				Dataadapter.Add("UpdateCommand", GetObjectCommand((ds.DataAdapter as IDbDataAdapter).UpdateCommand));
-				Dataadapter.Add("InsertCommand", GetObjectCommand((ds.DataAdapter as IDbDataAdapter).InsertCommand));
+				infoAdapter.Add("SelectCommand", GetObjectCommand((ds.DataAdapter as IDbDataAdapter).SelectCommand));
+				infoAdapter.Add("DeleteCommand", GetObjectCommand((ds.DataAdapter as IDbDataAdapter).DeleteCommand));
+				infoAdapter.Add("UpdateCommand", GetObjectCommand((ds.DataAdapter as IDbDataAdapter).UpdateCommand));
+				infoAdapter.Add("InsertCommand", GetObjectCommand((ds.DataAdapter as IDbDataAdapter).InsertCommand));
 			}
-			info.AddValue("Adapter" + index.ToString(), Dataadapter, typeof(Hashtable));
+			info.AddValue("Adapter" + index.ToString(), infoAdapter, typeof(Hashtable));
 		}
 
 		/// <summary>
@@ -763,23 +763,22 @@ namespace PelnoNia.Reports
 				Hashtable param = new Hashtable();
 				for (int k=0; k<cmd.Parameters.Count; k++)
 				{
-					Hashtable f1 = new Hashtable();
+					Hashtable fields = new Hashtable();
 					// Assumes every parameter implements IDbDataParameter; any other parameter
 					// fails when Precision is read.
-					IDbDataParameter p1 = cmd.Parameters[k] as IDbDataParameter;
-					f1.Add("Precision", p1.Precision);
-					f1.Add("Scale", p1.Scale);
-					f1.Add("Size", p1.Size);
+					IDbDataParameter parameter = cmd.Parameters[k] as IDbDataParameter;
+					fields.Add("Precision", parameter.Precision);
+					fields.Add("Scale", parameter.Scale);
+					fields.Add("Size", parameter.Size);
 					
-					IDataParameter p2 = cmd.Parameters[k] as IDataParameter;
-					f1.Add("Direction", p2.Direction);
-					f1.Add("DbType", p2.DbType);
-					f1.Add("SourceColumn", p2.SourceColumn);
-					f1.Add("SourceVersion", p2.SourceVersion);
-					f1.Add("Value", p2.Value);
-					f1.Add("ParameterName", p2.ParameterName);
+					fields.Add("Direction", parameter.Direction);
+					fields.Add("DbType", parameter.DbType);
+					fields.Add("SourceColumn", parameter.SourceColumn);
+					fields.Add("SourceVersion", parameter.SourceVersion);
+					fields.Add("Value", parameter.Value);
+					fields.Add("ParameterName", parameter.ParameterName);
 
-					param.Add("Parameter"+k.ToString(), f1);
+					param.Add("Parameter"+k.ToString(), fields);
 				}
 
 				command.Add("Parameters", param);
