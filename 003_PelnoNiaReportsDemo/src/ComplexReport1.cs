@@ -47,7 +47,7 @@ namespace PelnoNia.Reports.Demo
 			// plain concatenation, so that value must end with a path separator.
 			xlReport.Template = FormMain.Templates + Path.GetFileName(xlReport.Template);
 			// This must be set before the Fill calls, which open the connection themselves.
-			oleDbConnection.ConnectionString = FormMain.СonnectionString;
+			oleDbConnection.ConnectionString = FormMain.ConnectionString;
 
 			// EnforceConstraints is off, so the fill order is free, and orders or items without a
 			// loaded parent stay in the tables but are unreachable through the relations.

@@ -27,7 +27,7 @@ namespace PelnoNia.Reports.Demo {
 			// must end with a path separator.
 			xlReport.Template = FormMain.Templates + Path.GetFileName(xlReport.Template);
 			// Overrides the designer connection string, so it must come before the fills below.
-			oleDbConnection.ConnectionString = FormMain.СonnectionString;
+			oleDbConnection.ConnectionString = FormMain.ConnectionString;
 			// Only customers are filtered; orders and items load in full, and with
 			// EnforceConstraints off, rows without a loaded parent do not make Fill throw.
 			customersDataAdapter.Fill(dataSet, "Customers");

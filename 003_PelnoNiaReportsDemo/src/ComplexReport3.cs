@@ -44,7 +44,7 @@ public class ComplexReport3 : UserControl {
     xlReport.Template =  FormMain.Templates + System.IO.Path.GetFileName(xlReport.Template);
     // Replaces the designer connection string and must run before the adapters below open the
     // connection.
-    oleDbConnection.ConnectionString = FormMain.СonnectionString;
+    oleDbConnection.ConnectionString = FormMain.ConnectionString;
     // Table names must match the designer tables so the relations link them. Only customers 3051
     // to 3155 are loaded, but all orders and items are. Constraints are not enforced, so rows
     // without a parent do not throw.

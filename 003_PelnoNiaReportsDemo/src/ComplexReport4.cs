@@ -50,7 +50,7 @@ namespace PelnoNia.Reports.Demo
 
 			// This must run before the Fill calls below, which open the connection with this
 			// string in place of the designer one.
-			oleDbConnection.ConnectionString = FormMain.СonnectionString;
+			oleDbConnection.ConnectionString = FormMain.ConnectionString;
 
 			customersDataAdapter.Fill(dataSet, "Customers");
 			ordersDataAdapter.Fill(dataSet, "Orders");

@@ -41,7 +41,7 @@ namespace PelnoNia.Reports.Demo
 
 			// "..\Templates\ExcelMacro2.xls" becomes FormMain.Templates + "ExcelMacro2.xls".
 			xlReport.Template = FormMain.Templates + System.IO.Path.GetFileName(xlReport.Template);
-			oleDbConnection.ConnectionString = FormMain.СonnectionString;
+			oleDbConnection.ConnectionString = FormMain.ConnectionString;
 
 			customersDataAdapter.Fill(dataSet, "Customers");
 			// Constraints are off, so orders with no matching customer still load.

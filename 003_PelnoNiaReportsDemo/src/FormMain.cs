@@ -284,7 +284,7 @@ namespace PelnoNia.Reports.Demo
 		/// These static properties can be read without a FormMain reference. All three return an
 		/// empty string until FormMain_Load has run.
 		/// </summary>
-		public static string СonnectionString
+		public static string ConnectionString
 		{
 			get
 			{

@@ -45,7 +45,7 @@ namespace PelnoNia.Reports.Demo
 			// FormMain.Templates.
 			xlReport.Template = FormMain.Templates + Path.GetFileName(xlReport.Template);
 			// Must be set before Fill, which uses this connection.
-			oleDbConnection.ConnectionString = FormMain.СonnectionString;
+			oleDbConnection.ConnectionString = FormMain.ConnectionString;
 			// Table names must match the declared Customers and Orders tables joined by
 			// ordersRelation; EnforceConstraints is off, so orphan orders load without error.
 			customersDataAdapter.Fill(dataSet, "Customers");

@@ -39,7 +39,7 @@ namespace PelnoNia.Reports.Demo
             xlReport.Template = FormMain.Templates + Path.GetFileName(xlReport.Template);
             // This must run before the fills, or they would use the designer's relative database
             // path.
-            oleDbConnection.ConnectionString = FormMain.СonnectionString;
+            oleDbConnection.ConnectionString = FormMain.ConnectionString;
             customersDataAdapter.Fill( dataSet, "Customers" );
             ordersDataAdapter.Fill( dataSet, "Orders" );
         }

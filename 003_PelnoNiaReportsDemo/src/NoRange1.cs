@@ -322,7 +322,7 @@ namespace PelnoNia.Reports.Demo
 
 	        // The connection string must be replaced before Fill, which opens and closes the
 	        // connection itself.
-	        oleDbConnection.ConnectionString = FormMain.СonnectionString;
+	        oleDbConnection.ConnectionString = FormMain.ConnectionString;
 		    // Rows land in customersTable because its TableName is "Customers" in this DataSet.
 		    customersDataAdapter.Fill(dataSet,"Customers");
 

@@ -48,7 +48,7 @@ namespace PelnoNia.Reports.Demo
 
 			// "..\Templates\NoRange2.xls" becomes FormMain.Templates + "NoRange2.xls".
 			xlReport.Template = FormMain.Templates + Path.GetFileName(xlReport.Template);
-			oleDbConnection.ConnectionString = FormMain.СonnectionString;
+			oleDbConnection.ConnectionString = FormMain.ConnectionString;
 			customersDataAdapter.Fill(dataSet, "Customers");
 
 			// The table has its columns only after Fill, so the bindings are made here.

@@ -440,7 +440,7 @@ namespace PelnoNia.Reports.Demo
 			// Prepend the path of the templates.
 			xlReport.Template = FormMain.Templates + System.IO.Path.GetFileName(xlReport.Template);
 			// Change the connection string
-			oleDbConnection.ConnectionString = FormMain.СonnectionString;
+			oleDbConnection.ConnectionString = FormMain.ConnectionString;
 			// Build up dataset
 			custolyDataAdapter.Fill(dataSet, "Custoly");
 			// Bind the controls

@@ -422,7 +422,7 @@ namespace PelnoNia.Reports.Demo
 			// "..\Templates\NoRange4.xls" becomes FormMain.Templates + "NoRange4.xls".
 			xlReport.Template = FormMain.Templates + System.IO.Path.GetFileName(xlReport.Template);
 
-			oleDbConnection.ConnectionString = FormMain.СonnectionString;
+			oleDbConnection.ConnectionString = FormMain.ConnectionString;
 			// The table name matches custolyTable.TableName, so the rows go into the table that
 			// the datasource and the bindings use.
 			custolyDataAdapter.Fill(dataSet, "Custoly");

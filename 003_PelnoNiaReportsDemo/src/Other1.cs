@@ -43,7 +43,7 @@ namespace PelnoNia.Reports.Demo
 			// "..\Templates\Other1.xls" becomes FormMain.Templates + "Other1.xls".
 			xlReport.Template = FormMain.Templates + System.IO.Path.GetFileName(xlReport.Template);
 			// Set before the Fill calls, which open this connection.
-			oleDbConnection.ConnectionString = FormMain.СonnectionString;
+			oleDbConnection.ConnectionString = FormMain.ConnectionString;
 
 			customersDataAdapter.Fill(dataSet, "Customers");
 			// Constraints are off, so orders with no matching customer still load.

@@ -40,7 +40,7 @@ namespace PelnoNia.Reports.Demo
 			
 			// "..\Templates\Other3.xls" becomes FormMain.Templates + "Other3.xls".
 			xlReport.Template = FormMain.Templates + System.IO.Path.GetFileName(xlReport.Template);
-			oleDbConnection.ConnectionString = FormMain.СonnectionString;
+			oleDbConnection.ConnectionString = FormMain.ConnectionString;
 
 			customersDataAdapter.Fill(dataSet, "Customers");
 			// Constraints are off, so orders with no matching customer still load.

@@ -32,7 +32,7 @@ namespace PelnoNia.Reports.Demo
 			InitializeComponent();
 			// "..\Templates\Pivot1.xls" becomes FormMain.Templates + "Pivot1.xls".
 			xlReport.Template = FormMain.Templates + System.IO.Path.GetFileName(xlReport.Template);
-			oleDbConnection.ConnectionString = FormMain.СonnectionString;
+			oleDbConnection.ConnectionString = FormMain.ConnectionString;
 			resultsDataAdapter.Fill(dataSet,"Results");
 		}
 

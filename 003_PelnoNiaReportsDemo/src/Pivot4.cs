@@ -38,7 +38,7 @@ namespace PelnoNia.Reports.Demo
 			// needs Templates to end with a separator.
 			xlReport.Template = FormMain.Templates + System.IO.Path.GetFileName(xlReport.Template);
 			// Must precede the fills, which open the connection with this string.
-			oleDbConnection.ConnectionString = FormMain.СonnectionString;
+			oleDbConnection.ConnectionString = FormMain.ConnectionString;
 			// These names match the designer tables, so rows land in the tables already bound to
 			// the grid and datasources.
 			resultsDataAdapter.Fill(dataSet,"Results");

@@ -43,7 +43,7 @@ namespace PelnoNia.Reports.Demo
 			// "..\Templates\Pivot5.xls" becomes FormMain.Templates + "Pivot5.xls". The strings are
 			// simply joined, so that folder string must end in a separator.
 			xlReport.Template = FormMain.Templates + Path.GetFileName( xlReport.Template );
-			oleDbConnection.ConnectionString = FormMain.СonnectionString;
+			oleDbConnection.ConnectionString = FormMain.ConnectionString;
 
 			// Must run after the connection string is replaced, because Fill opens the connection
 			// with it. The names match the designer tables, so rows land in tables already bound

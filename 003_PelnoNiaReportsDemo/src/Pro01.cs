@@ -39,7 +39,7 @@ namespace PelnoNia.Reports.Demo
 			// FormMain.Templates + "Pro01.xls". The strings are simply joined, so that folder
 			// string needs a trailing separator.
 			xlReport.Template = FormMain.Templates + Path.GetFileName( xlReport.Template );
-			oleDbConnection.ConnectionString = FormMain.СonnectionString;
+			oleDbConnection.ConnectionString = FormMain.ConnectionString;
 
 			// Runs after the connection string is set, because Fill opens the connection with it.
 			// "Orders" matches ordersTable's name, so rows fill the table the grid and

@@ -39,7 +39,7 @@ namespace PelnoNia.Reports.Demo
 			// becomes FormMain.Templates + "Pro02.xls". The strings are simply joined, so the
 			// folder string must end in a separator.
 			xlReport.Template = FormMain.Templates + Path.GetFileName( xlReport.Template );
-			oleDbConnection.ConnectionString = FormMain.СonnectionString;
+			oleDbConnection.ConnectionString = FormMain.ConnectionString;
 
 			// Needs the connection string set first, because Fill opens the connection with it.
 			// Using the name "Orders" fills the existing ordersTable rather than adding a new

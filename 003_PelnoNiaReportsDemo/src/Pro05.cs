@@ -23,7 +23,7 @@ namespace PelnoNia.Reports.Demo
 			// This must come before Fill, because Fill opens the connection with whatever string
 			// is set at that moment.
 			this.oleDbConnection.ConnectionString =
-				PelnoNia.Reports.Demo.FormMain.СonnectionString;
+				PelnoNia.Reports.Demo.FormMain.ConnectionString;
 			// Rows go into the existing "Orders" table, which the grid and ordersDatasource are
 			// already bound to.
 			ordersDataAdapter.Fill(dataSet,"Orders");

@@ -36,7 +36,7 @@ namespace PelnoNia.Reports.Demo
 
 			// "..\Templates\Pro09.xls" becomes FormMain.Templates + "Pro09.xls".
 			xlReport.Template = FormMain.Templates + Path.GetFileName( xlReport.Template );
-			oleDbConnection.ConnectionString = FormMain.СonnectionString;
+			oleDbConnection.ConnectionString = FormMain.ConnectionString;
 			ordersDataAdapter.Fill(dataSet, "Orders");
 		}
 

@@ -35,7 +35,7 @@ namespace PelnoNia.Reports.Demo
 			xlReport.Template = FormMain.Templates + Path.GetFileName(xlReport.Template);
 			// Replaces the designer's relative database path; this must come before Fill, which
 			// opens the connection.
-			oleDbConnection.ConnectionString = FormMain.СonnectionString;
+			oleDbConnection.ConnectionString = FormMain.ConnectionString;
 			// "Orders" matches ordersTable.TableName, so rows fill the table bound to the grid and
 			// the report datasource.
 			ordersDataAdapter.Fill(dataSet, "Orders");

@@ -32,7 +32,7 @@ namespace PelnoNia.Reports.Demo
 			InitializeComponent();
 			// "..\Templates\Pro17.xls" becomes FormMain.Templates + "Pro17.xls".
 			xlReport.Template = FormMain.Templates + Path.GetFileName(xlReport.Template);
-			oleDbConnection.ConnectionString = FormMain.СonnectionString;
+			oleDbConnection.ConnectionString = FormMain.ConnectionString;
 			ordersDataAdapter.Fill(dataSet, "Orders");
 		}
 

@@ -38,7 +38,7 @@ namespace PelnoNia.Reports.Demo
 			xlReport.Template = FormMain.Templates + Path.GetFileName(xlReport.Template);
 			// This must run before Fill, which opens the connection with whatever string is set at
 			// that moment.
-			oleDbConnection.ConnectionString = FormMain.СonnectionString;
+			oleDbConnection.ConnectionString = FormMain.ConnectionString;
 
 			// The "Orders" name maps the rows into the existing ordersTable, which both the grid
 			// and ordersDatasource read.

@@ -41,7 +41,7 @@ namespace PelnoNia.Reports.Demo
 
 			// This must come before Fill, which opens the connection with whatever string it holds
 			// at that moment.
-			oleDbConnection.ConnectionString = FormMain.СonnectionString;
+			oleDbConnection.ConnectionString = FormMain.ConnectionString;
 			// The name "Orders" matches ordersTable, so the rows land in the table that the grid
 			// and the report datasource are bound to.
 			ordersDataAdapter.Fill(dataSet, "Orders");

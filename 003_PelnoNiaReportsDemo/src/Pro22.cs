@@ -40,7 +40,7 @@ namespace PelnoNia.Reports.Demo
 
 			// Fill uses the connection string current at call time, so the designer's relative
 			// database path is never opened.
-			oleDbConnection.ConnectionString = FormMain.СonnectionString;
+			oleDbConnection.ConnectionString = FormMain.ConnectionString;
 			// The table name "Orders" routes the rows into ordersTable, which is shared by the
 			// grid and ordersDatasource.
 			ordersDataAdapter.Fill(dataSet, "Orders");

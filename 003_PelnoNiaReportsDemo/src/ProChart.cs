@@ -40,7 +40,7 @@ namespace PelnoNia.Reports.Demo
 
 			// Set before Fill so that the load reads the configured database rather than the
 			// designer's relative path.
-			oleDbConnection.ConnectionString = FormMain.СonnectionString;
+			oleDbConnection.ConnectionString = FormMain.ConnectionString;
 			// Loads one row per company with CustNo below 2000, holding summed ItemsTotal and
 			// AmountPaid and ordered by company name. Rows go into ordersTable because its name is
 			// "Orders".

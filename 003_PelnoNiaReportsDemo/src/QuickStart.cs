@@ -43,7 +43,7 @@ namespace PelnoNia.Reports.Demo
 			xlReport.Template = FormMain.Templates + System.IO.Path.GetFileName(xlReport.Template);
 			// Must run before the fills below, because both adapters' commands use this
 			// connection.
-			oleDbConnection.ConnectionString = FormMain.СonnectionString;
+			oleDbConnection.ConnectionString = FormMain.ConnectionString;
 
 			// Each Fill opens the connection if it is closed and closes it again afterwards.
 			customersDataAdapter.Fill(dataSet,"Customers");

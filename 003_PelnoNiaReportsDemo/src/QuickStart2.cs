@@ -46,7 +46,7 @@ namespace PelnoNia.Reports.Demo
 
 		   OleDbConnection myConnection = new OleDbConnection(connStr);
 		   // Only FormMain's connection string is used; the value read from config is replaced.
-		   myConnection.ConnectionString = FormMain.СonnectionString;
+		   myConnection.ConnectionString = FormMain.ConnectionString;
 
 		   OleDbCommand myCommand = new OleDbCommand(strCustomerSelect, myConnection);
          OleDbDataAdapter myCustomerDataAdapter = new OleDbDataAdapter(myCommand);

@@ -41,7 +41,7 @@ namespace PelnoNia.Reports.Demo
 				Path.GetFileName(xlReport.Template);
 			// Replaces the designer connection string before either Fill runs, so both adapters
 			// read the same database.
-			this.oleDbConnection.ConnectionString = FormMain.СonnectionString;
+			this.oleDbConnection.ConnectionString = FormMain.ConnectionString;
 
 			// Fill adds query columns the designer table does not declare, including Company,
 			// which the combo box displays.

@@ -50,7 +50,7 @@ namespace PelnoNia.Reports.Demo
 			xlReport.Template = FormMain.Templates + System.IO.Path.GetFileName(xlReport.Template);
 			// This must be set before the Fill calls below, because they open the connection with
 			// it.
-			oleDbConnection.ConnectionString = FormMain.СonnectionString;
+			oleDbConnection.ConnectionString = FormMain.ConnectionString;
 
 			// The data set does not enforce constraints, so orders with no matching customer do
 			// not make this Fill fail.

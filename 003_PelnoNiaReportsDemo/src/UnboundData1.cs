@@ -47,7 +47,7 @@ namespace PelnoNia.Reports.Demo
       xlReport.Template = FormMain.Templates + Path.GetFileName(xlReport.Template);
       // Replaces the designer's connection string. It has to be set before the Fill calls below,
       // which open and close the connection themselves.
-      oleDbConnection.ConnectionString = FormMain.СonnectionString;
+      oleDbConnection.ConnectionString = FormMain.ConnectionString;
       // Data filling
       customersDataAdapter.Fill(dataSet, "Customers");
       // With EnforceConstraints off, orders whose CustNo matches no customer are loaded rather

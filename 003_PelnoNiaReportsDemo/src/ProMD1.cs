@@ -75,7 +75,7 @@ namespace PelnoNia.Reports.Demo {
             this.xlReport.Template = PelnoNia.Reports.Demo.FormMain.Templates + System.IO.Path.GetFileName(this.xlReport.Template);
             // Must run after InitializeComponent, which assigns the designer connection string,
             // and before the fills below, or they would use the designer's database path.
-            oleDbConnection.ConnectionString = PelnoNia.Reports.Demo.FormMain.СonnectionString;
+            oleDbConnection.ConnectionString = PelnoNia.Reports.Demo.FormMain.ConnectionString;
             // Orders and items are fetched unfiltered. EnforceConstraints is off, so rows without
             // a loaded parent do not throw; they simply never appear under the relation paths the
             // grids and report use.

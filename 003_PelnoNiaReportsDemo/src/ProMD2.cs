@@ -45,7 +45,7 @@ namespace PelnoNia.Reports.Demo
 			xlReport.Template = FormMain.Templates + System.IO.Path.GetFileName(xlReport.Template);
 			// Must be set before the fills below, which open the connection with this string.
 			oleDbConnection.ConnectionString = 
-				FormMain.СonnectionString;
+				FormMain.ConnectionString;
 			
 			// Customers are limited to a CustNo range, but orders and items load unfiltered. With
 			// EnforceConstraints off, rows whose parent isn't loaded still load without error.
