@@ -320,7 +320,7 @@ public class ComplexReport3 : UserControl {
                                                                 this.panel1});
     this.Name = "ComplexReport3";
     this.Size = new System.Drawing.Size(520, 240);
-    this.Resize += new System.EventHandler(this.ComplexReport2_Resize);
+    this.Resize += new System.EventHandler(this.ComplexReport3_Resize);
     this.panel1.ResumeLayout(false);
     ((System.ComponentModel.ISupportInitialize)(this.dataSet)).EndInit();
     ((System.ComponentModel.ISupportInitialize)(this.customersTable)).EndInit();
@@ -368,7 +368,7 @@ public class ComplexReport3 : UserControl {
   /// <summary>
   /// Correctly re-paints the form parts when resizing 
   /// </summary>
-  private void ComplexReport2_Resize(object sender, System.EventArgs e) {
+  private void ComplexReport3_Resize(object sender, System.EventArgs e) {
     // Fills the area under the panel. With a 40-pixel panel and a 240-pixel control, the grid
     // starts at 41 and is 196 high.
     this.complexDataGrid.Left = 1;

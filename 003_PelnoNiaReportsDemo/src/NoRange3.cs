@@ -215,7 +215,7 @@ namespace PelnoNia.Reports.Demo
 			this.firstButton.Size = new System.Drawing.Size(32, 23); 
 			this.firstButton.TabIndex = 9; 
 			this.firstButton.Text = "<<"; 
-			this.firstButton.Click += new System.EventHandler(this.fisrtButton_Click); 
+			this.firstButton.Click += new System.EventHandler(this.firstButton_Click); 
 			// 
 			// reportButton 
 			// 
@@ -403,7 +403,7 @@ namespace PelnoNia.Reports.Demo
 			}
 		}
 
-		private void fisrtButton_Click(object sender, System.EventArgs e)
+		private void firstButton_Click(object sender, System.EventArgs e)
 		{
 			// The key must be custolyTable, the same object the bindings use, so that this
 			// currency manager moves the text boxes.

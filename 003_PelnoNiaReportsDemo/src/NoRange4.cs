@@ -209,7 +209,7 @@ namespace PelnoNia.Reports.Demo
 			this.firstButton.Size = new System.Drawing.Size(32, 23);
 			this.firstButton.TabIndex = 9;
 			this.firstButton.Text = "<<";
-			this.firstButton.Click += new System.EventHandler(this.fisrtButton_Click);
+			this.firstButton.Click += new System.EventHandler(this.firstButton_Click);
 			// 
 			// reportButton
 			// 
@@ -393,7 +393,7 @@ namespace PelnoNia.Reports.Demo
 			}
 		}
 
-		private void fisrtButton_Click(object sender, EventArgs e)
+		private void firstButton_Click(object sender, EventArgs e)
 		{
 			// This is keyed by the same table as the Bindings, so these buttons move the record
 			// the text boxes show. CurrencyManager keeps Position within the rows.

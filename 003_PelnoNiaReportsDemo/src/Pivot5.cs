@@ -10,7 +10,7 @@ using System.IO;
 namespace PelnoNia.Reports.Demo
 {
 	/// <summary>
-	/// Summary description for Pivot.
+	/// Summary description for Pivot5.
 	/// </summary>
 	public class Pivot5 : System.Windows.Forms.UserControl
 	{

@@ -10,7 +10,7 @@ using PelnoNia.Reports;
 namespace PelnoNia.Reports.Demo
 {
 	/// <summary>
-	/// Summary description for Pivot.
+	/// Summary description for Pro01.
 	/// </summary>
 	public class Pro01 : System.Windows.Forms.UserControl
 	{
@@ -188,7 +188,7 @@ namespace PelnoNia.Reports.Demo
 																		  this.panel1});
 			this.Name = "Pro01";
 			this.Size = new System.Drawing.Size(480, 184);
-			this.Resize += new System.EventHandler(this.Pivot1_Resize);
+			this.Resize += new System.EventHandler(this.Pro01_Resize);
 			this.panel1.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)(this.ordersDataGrid)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.ordersTable)).EndInit();
@@ -215,7 +215,7 @@ namespace PelnoNia.Reports.Demo
 		/// The grid sits one pixel in from each side, below the docked panel. At 480x184 with a
 		/// 40-high panel it is 478 wide and 140 high.
 		/// </summary>
-		private void Pivot1_Resize(object sender, System.EventArgs e)
+		private void Pro01_Resize(object sender, System.EventArgs e)
 		{
 			ordersDataGrid.Left = 1;
 			ordersDataGrid.Top = panel1.Height + 1;

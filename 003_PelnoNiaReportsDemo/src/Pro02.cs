@@ -10,7 +10,7 @@ using PelnoNia.Reports;
 namespace PelnoNia.Reports.Demo
 {
 	/// <summary>
-	/// Summary description for Pivot.
+	/// Summary description for Pro02.
 	/// </summary>
 	public class Pro02 : System.Windows.Forms.UserControl
 	{
@@ -186,7 +186,7 @@ namespace PelnoNia.Reports.Demo
 																		  this.panel1});
 			this.Name = "Pro02";
 			this.Size = new System.Drawing.Size(480, 184);
-			this.Resize += new System.EventHandler(this.Pivot2_Resize);
+			this.Resize += new System.EventHandler(this.Pro02_Resize);
 			this.panel1.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)(this.ordersDataGrid)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.ordersTable)).EndInit();
@@ -239,7 +239,7 @@ namespace PelnoNia.Reports.Demo
 		/// <summary>
 		/// At 480x184 with a 40-high panel, the grid is placed at (1, 41), 478 wide and 140 high.
 		/// </summary>
-		private void Pivot2_Resize(object sender, System.EventArgs e)
+		private void Pro02_Resize(object sender, System.EventArgs e)
 		{
 			ordersDataGrid.Left = 1;
 			ordersDataGrid.Top = panel1.Height + 1;

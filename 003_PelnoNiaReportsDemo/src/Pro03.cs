@@ -179,7 +179,7 @@ namespace PelnoNia.Reports.Demo
 																																	this.panel1});
 			this.Name = "Pro03";
 			this.Size = new System.Drawing.Size(480, 184);
-			this.Resize += new System.EventHandler(this.Pivot3_Resize);
+			this.Resize += new System.EventHandler(this.Pro03_Resize);
 			this.panel1.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)(this.ordersDataGrid)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.ordersTable)).EndInit();
@@ -234,7 +234,7 @@ namespace PelnoNia.Reports.Demo
 
 		#endregion
 
-		private void Pivot3_Resize(object sender, System.EventArgs e)
+		private void Pro03_Resize(object sender, System.EventArgs e)
 		{
 			// At the default 480x184 size with the 40-pixel panel, this gives a 478x140 grid at
 			// (1, 41).

@@ -180,7 +180,7 @@ namespace PelnoNia.Reports.Demo
 																																	this.panel1});
 			this.Name = "Pro05";
 			this.Size = new System.Drawing.Size(480, 184);
-			this.Resize += new System.EventHandler(this.Pivot5_Resize);
+			this.Resize += new System.EventHandler(this.Pro05_Resize);
 			this.panel1.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)(this.ordersDataGrid)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.ordersTable)).EndInit();
@@ -235,7 +235,7 @@ namespace PelnoNia.Reports.Demo
 
 		#endregion
 
-		private void Pivot5_Resize(object sender, System.EventArgs e)
+		private void Pro05_Resize(object sender, System.EventArgs e)
 		{
 			// At the default 480x184 size with the 40-pixel panel, this gives a 478x140 grid at
 			// (1, 41).

@@ -177,7 +177,7 @@ namespace PelnoNia.Reports.Demo
 			this.Controls.Add(this.panel1);
 			this.Name = "Pro14";
 			this.Size = new System.Drawing.Size(480, 184);
-			this.Resize += new System.EventHandler(this.Pivot14_Resize);
+			this.Resize += new System.EventHandler(this.Pro14_Resize);
 			this.panel1.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)(this.ordersDataGrid)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.ordersTable)).EndInit();
@@ -226,7 +226,7 @@ namespace PelnoNia.Reports.Demo
 		}
 		#endregion
 
-		private void Pivot14_Resize(object sender, System.EventArgs e)
+		private void Pro14_Resize(object sender, System.EventArgs e)
 		{
 			// At 480x184 with the 40-pixel panel, the grid sits at (1, 41), 478 wide and 140 high.
 			ordersDataGrid.Left = 1;

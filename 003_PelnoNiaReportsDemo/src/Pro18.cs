@@ -191,7 +191,7 @@ namespace PelnoNia.Reports.Demo
                                                                            this.panel1});
             this.Name = "Pro18";
             this.Size = new System.Drawing.Size(480, 184);
-            this.Resize += new System.EventHandler(this.Pivot18_Resize);
+            this.Resize += new System.EventHandler(this.Pro18_Resize);
             this.panel1.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.ordersDataGrid)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.ordersTable)).EndInit();
@@ -242,7 +242,7 @@ namespace PelnoNia.Reports.Demo
 		/// Keeps the grid below the docked panel with a one-pixel margin; at 480x184 with a
 		/// 40-pixel panel it sits at (1, 41), sized 478x140.
 		/// </summary>
-		private void Pivot18_Resize(object sender, EventArgs e)
+		private void Pro18_Resize(object sender, EventArgs e)
 		{
 			ordersDataGrid.Left = 1;
 			ordersDataGrid.Top = panel1.Height + 1;

@@ -186,7 +186,7 @@ namespace PelnoNia.Reports.Demo
 																		  this.panel1});
 			this.Name = "Pro21";
 			this.Size = new System.Drawing.Size(480, 184);
-			this.Resize += new System.EventHandler(this.Pivot21_Resize);
+			this.Resize += new System.EventHandler(this.Pro21_Resize);
 			this.panel1.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)(this.ordersDataGrid)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.ordersTable)).EndInit();
@@ -233,7 +233,7 @@ namespace PelnoNia.Reports.Demo
       }
     }
 
-		private void Pivot21_Resize(object sender, System.EventArgs e)
+		private void Pro21_Resize(object sender, System.EventArgs e)
 		{
 			// At the default 480x184 size with a 40-pixel panel, the grid sits at (1, 41) and is
 			// 478 wide and 140 high.

@@ -259,7 +259,7 @@ namespace PelnoNia.Reports.Demo
 																																	this.panel1});
 			this.Name = "Range1";
 			this.Size = new System.Drawing.Size(480, 184);
-			this.Resize += new System.EventHandler(this.CtrlUnboundData1_Resize);
+			this.Resize += new System.EventHandler(this.Range1_Resize);
 			this.panel1.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)(this.dataSet)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.customersTable)).EndInit();
@@ -270,7 +270,7 @@ namespace PelnoNia.Reports.Demo
 		}
 		#endregion // Designer generated code
 
-		private void CtrlUnboundData1_Resize(
+		private void Range1_Resize(
 		  object sender,
 		  System.EventArgs e)
 		{
@@ -282,7 +282,7 @@ namespace PelnoNia.Reports.Demo
 		  this.ordersDataGrid.Height = this.Height - this.panel1.Height - 4;
 		}
 		#endregion // Form Event Handler
-		#region Variables Decalaration
+		#region Variables Declaration
 		private System.Windows.Forms.Panel panel1;
 		private System.Data.OleDb.OleDbConnection oleDbConnection;
         private PelnoNia.Reports.XLReport xlReport;

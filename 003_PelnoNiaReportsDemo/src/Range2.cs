@@ -65,7 +65,7 @@ namespace PelnoNia.Reports.Demo
 			base.Dispose( disposing );
 		}
 
-		private void CtrlUnboundData1_Resize(
+		private void Range2_Resize(
 			object sender,
 			System.EventArgs e)
 		{
@@ -270,7 +270,7 @@ namespace PelnoNia.Reports.Demo
 																																	this.panel1});
 			this.Name = "Range2";
 			this.Size = new System.Drawing.Size(480, 184);
-			this.Resize += new System.EventHandler(this.CtrlUnboundData1_Resize);
+			this.Resize += new System.EventHandler(this.Range2_Resize);
 			this.panel1.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)(this.dataSet)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.customersTable)).EndInit();

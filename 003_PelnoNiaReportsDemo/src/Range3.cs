@@ -277,7 +277,7 @@ namespace PelnoNia.Reports.Demo
 																		  this.panel1});
 			this.Name = "Range3";
 			this.Size = new System.Drawing.Size(480, 184);
-			this.Resize += new System.EventHandler(this.CtrlUnboundData1_Resize);
+			this.Resize += new System.EventHandler(this.Range3_Resize);
 			this.panel1.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)(this.dataSet)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.customersTable)).EndInit();
@@ -290,7 +290,7 @@ namespace PelnoNia.Reports.Demo
 
 		public XLReport Report{ get{ return xlReport; } }
 
-		private void CtrlUnboundData1_Resize(object sender, System.EventArgs e)
+		private void Range3_Resize(object sender, System.EventArgs e)
 		{
 			// Places the grid under the top panel with a 1-pixel margin. At 480x184 with a 40-high
 			// panel, the grid gets Top 41, Width 478 and Height 140.

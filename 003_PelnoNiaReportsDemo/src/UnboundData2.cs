@@ -232,7 +232,7 @@ namespace PelnoNia.Reports.Demo
                                                                   this.panel1});
       this.Name = "UnboundData2";
       this.Size = new System.Drawing.Size(480, 184);
-      this.Resize += new System.EventHandler(this.UnboundData1_Resize);
+      this.Resize += new System.EventHandler(this.UnboundData2_Resize);
       this.panel1.ResumeLayout(false);
       ((System.ComponentModel.ISupportInitialize)(this.dataSet)).EndInit();
       ((System.ComponentModel.ISupportInitialize)(this.dataTable)).EndInit();
@@ -273,7 +273,7 @@ namespace PelnoNia.Reports.Demo
       }
     }
 
-    private void UnboundData1_Resize(object sender, System.EventArgs e)
+    private void UnboundData2_Resize(object sender, System.EventArgs e)
     {
       dataGrid.Left = 1;
       dataGrid.Top = panel1.Height+1;
