@@ -1,4 +1,4 @@
--- The demo database (see shared PLAN, "What cannot run here"). The OleDb stand-in runs this
+-- The demo database. The OleDb stand-in runs this
 -- script into a new in-memory SQLite database each time a connection opens.
 -- Column types follow what the demo reads: CustNo, OrderNo and the other numbers are DOUBLE
 -- (the pages declare CustNo and OrderNo as double); money is DOUBLE too, so that sums over it

@@ -18,8 +18,8 @@ namespace PelnoNia.Reports.Demo
 	{
 		private System.Windows.Forms.Panel panel1;
 		public string CurrentDemo = "";
-		public string connAccessSelect1;
-		public string connAccessSelect2;
+		public string standardItemsSelect;
+		public string professionalItemsSelect;
 
 		private static string	connectionString = "";
 		private static string	templatesPath    = "";
@@ -56,8 +56,8 @@ namespace PelnoNia.Reports.Demo
 			// Rows with flPro 0 appear only under Standard, positive values appear under both
 			// tabs, and negative values appear only under Professional. A null flPro matches
 			// neither comparison, so that row is listed nowhere.
-			connAccessSelect1 = "SELECT * FROM DemoItems WHERE (((DemoItems.flPro)>=0)) ORDER BY DemoItems.ID;";
-			connAccessSelect2 = "SELECT * FROM DemoItems WHERE (((DemoItems.flPro)<>0)) ORDER BY DemoItems.ID;";
+			standardItemsSelect = "SELECT * FROM DemoItems WHERE (((DemoItems.flPro)>=0)) ORDER BY DemoItems.ID;";
+			professionalItemsSelect = "SELECT * FROM DemoItems WHERE (((DemoItems.flPro)<>0)) ORDER BY DemoItems.ID;";
 		}
 
 		protected override void Dispose( bool disposing )
@@ -327,10 +327,10 @@ namespace PelnoNia.Reports.Demo
 			dataSet.Tables.Add("DemoItemsStandard");
 			dataSet.Tables.Add("DemoItemsProfessional");
 			
-			OleDbCommand myCommandStandard     = new OleDbCommand(connAccessSelect1, oleDbConnection);
+			OleDbCommand myCommandStandard     = new OleDbCommand(standardItemsSelect, oleDbConnection);
 			OleDbDataAdapter myAdapterStandard = new OleDbDataAdapter(myCommandStandard);
 
-			OleDbCommand myCommandProfessional     = new OleDbCommand(connAccessSelect2, oleDbConnection);
+			OleDbCommand myCommandProfessional     = new OleDbCommand(professionalItemsSelect, oleDbConnection);
 			OleDbDataAdapter myAdapterProfessional = new OleDbDataAdapter(myCommandProfessional);
 
 			try

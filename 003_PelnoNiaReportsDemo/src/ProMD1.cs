@@ -95,7 +95,7 @@ namespace PelnoNia.Reports.Demo {
         /// </summary>
         protected override void Dispose(bool disposing) {
             if (disposing) {
-                if ((components != null)) {
+                if (components != null) {
                     components.Dispose();
                 }
             }

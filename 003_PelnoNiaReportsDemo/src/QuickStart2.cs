@@ -59,7 +59,7 @@ namespace PelnoNia.Reports.Demo
          dataSet.EnforceConstraints= false;
          dataSet.Locale = new System.Globalization.CultureInfo("en-US");
 
-         // Создаем таблицы в наборе данных
+         // Create the tables in the DataSet
          dataSet.Tables.Add("Customers");
          dataSet.Tables.Add("Orders");
 
@@ -69,17 +69,17 @@ namespace PelnoNia.Reports.Demo
          xlReport = new XLReport();
          xlReport.BindingContext = this.BindingContext;
          
-		   XLRDatasource dataSource = new XLRDatasource();
-		   dataSource.Alias      = "Customers";
-		   dataSource.DataSource = dataSet.Tables["Customers"];
+		   XLRDatasource customersDatasource = new XLRDatasource();
+		   customersDatasource.Alias      = "Customers";
+		   customersDatasource.DataSource = dataSet.Tables["Customers"];
 
-		   XLRDatasource dataSource1 = new XLRDatasource();
-		   dataSource1.Alias      = "Orders";
-		   dataSource1.DataSource = dataSet.Tables["Orders"];
-		   dataSource1.Range      = "OrdersRange";
+		   XLRDatasource ordersDatasource = new XLRDatasource();
+		   ordersDatasource.Alias      = "Orders";
+		   ordersDatasource.DataSource = dataSet.Tables["Orders"];
+		   ordersDatasource.Range      = "OrdersRange";
 
-		   xlReport.Datasources.Add(dataSource);
-         xlReport.Datasources.Add(dataSource1);
+		   xlReport.Datasources.Add(customersDatasource);
+         xlReport.Datasources.Add(ordersDatasource);
          xlReport.Template = FormMain.Templates + System.IO.Path.GetFileName(xlReport.Template) + "QuickStart.xls";
 
          // Bound to the table itself, as Mono's list controls don't follow a "Table.Column"

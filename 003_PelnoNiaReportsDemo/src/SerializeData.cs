@@ -351,13 +351,13 @@ namespace PelnoNia.Reports.Demo
 			}
 		}
 
-		private OleDbCommand GetObjectCommand(Hashtable haschTable)
+		private OleDbCommand GetObjectCommand(Hashtable commandTable)
 		{
 			OleDbCommand oleDbCommand = new OleDbCommand();
-			if (haschTable != null)
+			if (commandTable != null)
 			{
 				oleDbCommand.Connection = this.oleDbConnection;
-				IDictionaryEnumerator enumerator = haschTable.GetEnumerator();
+				IDictionaryEnumerator enumerator = commandTable.GetEnumerator();
 				while(enumerator.MoveNext())
 				{	
 					switch(enumerator.Key.ToString())
@@ -369,7 +369,7 @@ namespace PelnoNia.Reports.Demo
 							oleDbCommand.UpdatedRowSource = (UpdateRowSource)enumerator.Value;
 							break;
 						case "CommandText":
-							oleDbCommand.CommandText = (string)enumerator.Value.ToString();
+							oleDbCommand.CommandText = enumerator.Value.ToString();
 							break;
 						case "CommandType":
 							oleDbCommand.CommandType = (CommandType)enumerator.Value;
@@ -384,8 +384,8 @@ namespace PelnoNia.Reports.Demo
 							while(parametersEnumerator.MoveNext())
 							{
 								OleDbParameter parameter = new OleDbParameter();
-								Hashtable parameterHashTabel = (Hashtable)parametersEnumerator.Value;
-								IDictionaryEnumerator parameterEnumerator = parameterHashTabel.GetEnumerator();
+								Hashtable parameterTable = (Hashtable)parametersEnumerator.Value;
+								IDictionaryEnumerator parameterEnumerator = parameterTable.GetEnumerator();
 								while(parameterEnumerator.MoveNext())
 								{	
 									switch(parameterEnumerator.Key.ToString())
