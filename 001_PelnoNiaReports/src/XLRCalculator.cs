@@ -12,12 +12,12 @@ namespace PelnoNia.Reports
     class XLRCalculator : System.Windows.Forms.UserControl
     {
         /// <summary>
-        /// Pending operator applied by ExecuteOperation; And is the "*" key.
+        /// Pending operator applied by ExecuteOperation.
         /// </summary>
         private enum Operation
         {
             Divide,
-            And,
+            Multiply,
             Plus,
             Minus,
             None
@@ -51,15 +51,15 @@ namespace PelnoNia.Reports
         private XLRButton buttonPlusMinus;
         private XLRButton button0;
         private XLRButton buttonComma;
-        private XLRButton buttonAnd;
+        private XLRButton buttonMultiply;
         private XLRButton buttonMinus;
         private XLRButton buttonPlus;
         private XLRButton buttonC;
         private XLRButton buttonCE;
-        private XLRButton buttonEqually;
+        private XLRButton buttonEquals;
         private XLRButton buttonOK;
         private System.Windows.Forms.Button buttonBk;
-        private System.Windows.Forms.TextBox textBoxAlarm;
+        private System.Windows.Forms.TextBox textBoxDisplay;
 
         private Type type;
 
@@ -135,15 +135,15 @@ namespace PelnoNia.Reports
             this.buttonComma = new PelnoNia.Reports.XLRButton();
             this.buttonPlusMinus = new PelnoNia.Reports.XLRButton();
             this.button0 = new PelnoNia.Reports.XLRButton();
-            this.buttonAnd = new PelnoNia.Reports.XLRButton();
+            this.buttonMultiply = new PelnoNia.Reports.XLRButton();
             this.buttonMinus = new PelnoNia.Reports.XLRButton();
             this.buttonPlus = new PelnoNia.Reports.XLRButton();
             this.buttonC = new PelnoNia.Reports.XLRButton();
             this.buttonCE = new PelnoNia.Reports.XLRButton();
-            this.buttonEqually = new PelnoNia.Reports.XLRButton();
+            this.buttonEquals = new PelnoNia.Reports.XLRButton();
             this.buttonOK = new PelnoNia.Reports.XLRButton();
             this.buttonBk = new System.Windows.Forms.Button();
-            this.textBoxAlarm = new System.Windows.Forms.TextBox();
+            this.textBoxDisplay = new System.Windows.Forms.TextBox();
             this.SuspendLayout();
             // 
             // button7
@@ -276,15 +276,15 @@ namespace PelnoNia.Reports
             this.button0.Text = "0";
             this.button0.Click += new System.EventHandler(this.Buttons_Click);
             // 
-            // buttonAnd
+            // buttonMultiply
             // 
-            this.buttonAnd.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.buttonAnd.Location = new System.Drawing.Point(113, 63);
-            this.buttonAnd.Name = "buttonAnd";
-            this.buttonAnd.Size = new System.Drawing.Size(28, 24);
-            this.buttonAnd.TabIndex = 14;
-            this.buttonAnd.Text = "*";
-            this.buttonAnd.Click += new System.EventHandler(this.Buttons_Click);
+            this.buttonMultiply.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.buttonMultiply.Location = new System.Drawing.Point(113, 63);
+            this.buttonMultiply.Name = "buttonMultiply";
+            this.buttonMultiply.Size = new System.Drawing.Size(28, 24);
+            this.buttonMultiply.TabIndex = 14;
+            this.buttonMultiply.Text = "*";
+            this.buttonMultiply.Click += new System.EventHandler(this.Buttons_Click);
             // 
             // buttonMinus
             // 
@@ -326,15 +326,15 @@ namespace PelnoNia.Reports
             this.buttonCE.Text = "CE";
             this.buttonCE.Click += new System.EventHandler(this.Buttons_Click);
             // 
-            // buttonEqually
+            // buttonEquals
             // 
-            this.buttonEqually.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.buttonEqually.Location = new System.Drawing.Point(153, 95);
-            this.buttonEqually.Name = "buttonEqually";
-            this.buttonEqually.Size = new System.Drawing.Size(32, 24);
-            this.buttonEqually.TabIndex = 19;
-            this.buttonEqually.Text = "=";
-            this.buttonEqually.Click += new System.EventHandler(this.Buttons_Click);
+            this.buttonEquals.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.buttonEquals.Location = new System.Drawing.Point(153, 95);
+            this.buttonEquals.Name = "buttonEquals";
+            this.buttonEquals.Size = new System.Drawing.Size(32, 24);
+            this.buttonEquals.TabIndex = 19;
+            this.buttonEquals.Text = "=";
+            this.buttonEquals.Click += new System.EventHandler(this.Buttons_Click);
             // 
             // buttonOK
             // 
@@ -356,30 +356,30 @@ namespace PelnoNia.Reports
             this.buttonBk.Text = "<-";
             this.buttonBk.Click += new System.EventHandler(this.Buttons_Click);
             // 
-            // textBoxAlarm
+            // textBoxDisplay
             // 
-            this.textBoxAlarm.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.textBoxAlarm.Location = new System.Drawing.Point(8, 5);
-            this.textBoxAlarm.Name = "textBoxAlarm";
-            this.textBoxAlarm.ReadOnly = true;
-            this.textBoxAlarm.Size = new System.Drawing.Size(150, 20);
-            this.textBoxAlarm.TabIndex = 20;
-            this.textBoxAlarm.TabStop = false;
-            this.textBoxAlarm.Text = "0,";
-            this.textBoxAlarm.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.textBoxAlarm.WordWrap = false;
+            this.textBoxDisplay.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.textBoxDisplay.Location = new System.Drawing.Point(8, 5);
+            this.textBoxDisplay.Name = "textBoxDisplay";
+            this.textBoxDisplay.ReadOnly = true;
+            this.textBoxDisplay.Size = new System.Drawing.Size(150, 20);
+            this.textBoxDisplay.TabIndex = 20;
+            this.textBoxDisplay.TabStop = false;
+            this.textBoxDisplay.Text = "0,";
+            this.textBoxDisplay.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
+            this.textBoxDisplay.WordWrap = false;
             // 
             // XLRCalculator
             // 
             this.Controls.AddRange(new System.Windows.Forms.Control[] {
-            this.textBoxAlarm,
+            this.textBoxDisplay,
             this.buttonOK,
-            this.buttonEqually,
+            this.buttonEquals,
             this.buttonCE,
             this.buttonC,
             this.buttonPlus,
             this.buttonMinus,
-            this.buttonAnd,
+            this.buttonMultiply,
             this.buttonComma,
             this.buttonPlusMinus,
             this.button0,
@@ -413,7 +413,7 @@ namespace PelnoNia.Reports
                 currentValue = value;
                 if (currentValue != null)
                 {
-                    textBoxAlarm.Text = Convert.ToString(currentValue, displayFormat);
+                    textBoxDisplay.Text = Convert.ToString(currentValue, displayFormat);
                     SetState();
                 }
             }
@@ -425,11 +425,11 @@ namespace PelnoNia.Reports
         /// </summary>
         private void SetState()
         {
-            if (textBoxAlarm.Text.IndexOf(",") == -1)
-                textBoxAlarm.Text = textBoxAlarm.Text + ",";
+            if (textBoxDisplay.Text.IndexOf(",") == -1)
+                textBoxDisplay.Text = textBoxDisplay.Text + ",";
             else
                 isComma = true;
-            if (textBoxAlarm.Text.IndexOf("-") == 0)
+            if (textBoxDisplay.Text.IndexOf("-") == 0)
             {
                 isMinus = true;
                 minLength = 3;
@@ -448,19 +448,19 @@ namespace PelnoNia.Reports
                 switch (lastOperation)
                 {
                     case Operation.Divide:
-                        intermediateResult /= Convert.ToDecimal(textBoxAlarm.Text, displayFormat);
+                        intermediateResult /= Convert.ToDecimal(textBoxDisplay.Text, displayFormat);
                         break;
-                    case Operation.And:
-                        intermediateResult *= Convert.ToDecimal(textBoxAlarm.Text, displayFormat);
+                    case Operation.Multiply:
+                        intermediateResult *= Convert.ToDecimal(textBoxDisplay.Text, displayFormat);
                         break;
                     case Operation.Minus:
-                        intermediateResult -= Convert.ToDecimal(textBoxAlarm.Text, displayFormat);
+                        intermediateResult -= Convert.ToDecimal(textBoxDisplay.Text, displayFormat);
                         break;
                     case Operation.Plus:
-                        intermediateResult += Convert.ToDecimal(textBoxAlarm.Text, displayFormat);
+                        intermediateResult += Convert.ToDecimal(textBoxDisplay.Text, displayFormat);
                         break;
                     case Operation.None:
-                        intermediateResult = Convert.ToDecimal(textBoxAlarm.Text, displayFormat);
+                        intermediateResult = Convert.ToDecimal(textBoxDisplay.Text, displayFormat);
                         break;
                 }
             }
@@ -480,7 +480,7 @@ namespace PelnoNia.Reports
                 strDec = strDec.Substring(0, Math.Max(maxLength, integerLength));
                 intermediateResult = Convert.ToDecimal(strDec, displayFormat);
             }
-            textBoxAlarm.Text = strDec;
+            textBoxDisplay.Text = strDec;
             SetState();
             isApply = true;
         }
@@ -498,24 +498,24 @@ namespace PelnoNia.Reports
                     case "0":
                         if (isInit || isApply)
                         {
-                            textBoxAlarm.Text = "0,";
+                            textBoxDisplay.Text = "0,";
                             isInit = false;
                             isApply = false;
                             isComma = false;
                             isMinus = false;
                             minLength = 2;
                         }
-                        if (textBoxAlarm.Text.Length < maxLength)
+                        if (textBoxDisplay.Text.Length < maxLength)
                         {
                             if (isComma)
-                                textBoxAlarm.Text = textBoxAlarm.Text + "0";
+                                textBoxDisplay.Text = textBoxDisplay.Text + "0";
                             else
                             {
                                 string strText =
-                                    textBoxAlarm.Text.Substring(0, textBoxAlarm.Text.Length - 1);
+                                    textBoxDisplay.Text.Substring(0, textBoxDisplay.Text.Length - 1);
                                 // Leading zeros are not built up: "0," stays "0,", while "5,"
                                 // becomes "50,".
-                                if (strText != "0") textBoxAlarm.Text = strText + "0,";
+                                if (strText != "0") textBoxDisplay.Text = strText + "0,";
                             }
                         }
                         break;
@@ -530,7 +530,7 @@ namespace PelnoNia.Reports
                     case "9":
                         if (isInit || isApply)
                         {
-                            textBoxAlarm.Text = "0,";
+                            textBoxDisplay.Text = "0,";
                             isInit = false;
                             isApply = false;
                             isComma = false;
@@ -539,16 +539,16 @@ namespace PelnoNia.Reports
                         }
                         // Without a fraction a digit goes before the trailing comma, "12," plus 3
                         // giving "123,"; after ',' it is appended, giving "12,3".
-                        if (textBoxAlarm.Text.Length < maxLength)
+                        if (textBoxDisplay.Text.Length < maxLength)
                         {
                             if (isComma)
-                                textBoxAlarm.Text = textBoxAlarm.Text + number;
+                                textBoxDisplay.Text = textBoxDisplay.Text + number;
                             else
                             {
-                                string strText = textBoxAlarm.Text.Substring(0, textBoxAlarm.Text.Length - 1);
+                                string strText = textBoxDisplay.Text.Substring(0, textBoxDisplay.Text.Length - 1);
                                 // A lone zero is replaced, so "0," plus 7 gives "7,".
-                                if (strText == "0") textBoxAlarm.Text = number + ",";
-                                else textBoxAlarm.Text = strText + number + ",";
+                                if (strText == "0") textBoxDisplay.Text = number + ",";
+                                else textBoxDisplay.Text = strText + number + ",";
                             }
                         }
                         break;
@@ -556,17 +556,17 @@ namespace PelnoNia.Reports
                         isInit = false;
                         // Zero has no sign; otherwise a leading '-' is added or removed and
                         // minLength follows it.
-                        if (textBoxAlarm.Text != "0,")
+                        if (textBoxDisplay.Text != "0,")
                         {
                             isMinus = !isMinus;
                             if (isMinus)
                             {
-                                textBoxAlarm.Text = "-" + textBoxAlarm.Text;
+                                textBoxDisplay.Text = "-" + textBoxDisplay.Text;
                                 minLength = 3;
                             }
                             else
                             {
-                                textBoxAlarm.Text = textBoxAlarm.Text.Substring(1, textBoxAlarm.Text.Length - 1);
+                                textBoxDisplay.Text = textBoxDisplay.Text.Substring(1, textBoxDisplay.Text.Length - 1);
                                 minLength = 2;
                             }
                         }
@@ -585,7 +585,7 @@ namespace PelnoNia.Reports
                         break;
                     case "*":
                         ExecuteOperation();
-                        lastOperation = Operation.And;
+                        lastOperation = Operation.Multiply;
                         break;
                     case "-":
                         ExecuteOperation();
@@ -598,7 +598,7 @@ namespace PelnoNia.Reports
                     // C drops the accumulator and pending operator as well; CE below clears only
                     // the current entry.
                     case "C":
-                        textBoxAlarm.Text = "0,";
+                        textBoxDisplay.Text = "0,";
                         isMinus = false;
                         minLength = 2;
                         isComma = false;
@@ -606,7 +606,7 @@ namespace PelnoNia.Reports
                         lastOperation = Operation.None;
                         break;
                     case "CE":
-                        textBoxAlarm.Text = "0,";
+                        textBoxDisplay.Text = "0,";
                         isMinus = false;
                         minLength = 2;
                         isComma = false;
@@ -622,7 +622,7 @@ namespace PelnoNia.Reports
                         // Backspace on a shown result clears it instead of editing it.
                         if (isApply)
                         {
-                            textBoxAlarm.Text = "0,";
+                            textBoxDisplay.Text = "0,";
                             isApply = false;
                             isComma = false;
                             isMinus = false;
@@ -631,24 +631,24 @@ namespace PelnoNia.Reports
                         // In fraction mode the last digit goes, or with none left "12," just
                         // leaves fraction mode; otherwise the last integer digit goes, "123,"
                         // becoming "12,".
-                        if (textBoxAlarm.Text.Length > minLength)
+                        if (textBoxDisplay.Text.Length > minLength)
                             if (isComma)
-                                if (textBoxAlarm.Text[textBoxAlarm.Text.Length - 1] != ',')
-                                    textBoxAlarm.Text =
-										textBoxAlarm.Text.Substring(0,
-										    textBoxAlarm.Text.Length - 1);
+                                if (textBoxDisplay.Text[textBoxDisplay.Text.Length - 1] != ',')
+                                    textBoxDisplay.Text =
+										textBoxDisplay.Text.Substring(0,
+										    textBoxDisplay.Text.Length - 1);
                                 else
                                     isComma = !isComma;
                             else
-                                textBoxAlarm.Text = textBoxAlarm.Text.Substring(0, textBoxAlarm.Text.Length - 2) + ",";
+                                textBoxDisplay.Text = textBoxDisplay.Text.Substring(0, textBoxDisplay.Text.Length - 2) + ",";
                         else
                             if (isComma)
                         {
                             isComma = !isComma;
                             // "-0," would be a signed zero, so it is reset to plain "0,".
-                            if (textBoxAlarm.Text == "-0,")
+                            if (textBoxDisplay.Text == "-0,")
                             {
-                                textBoxAlarm.Text = "0,";
+                                textBoxDisplay.Text = "0,";
                                 isMinus = false;
                                 minLength = 2;
                             }
@@ -656,13 +656,13 @@ namespace PelnoNia.Reports
                         else
                         {
                             // A single digit such as "-5," collapses to "0,", dropping the sign.
-                            textBoxAlarm.Text = "0,";
+                            textBoxDisplay.Text = "0,";
                             isMinus = false;
                             minLength = 2;
                         }
                         break;
                     case "OK":
-                        string strValue = textBoxAlarm.Text;
+                        string strValue = textBoxDisplay.Text;
                         // The trailing ',' is dropped first, so an entry of zero compares equal to
                         // "0" and yields null.
                         if (strValue[strValue.Length - 1] == ',') strValue = strValue.Substring(0, strValue.Length - 1);
